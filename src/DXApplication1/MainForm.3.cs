@@ -1,0 +1,1085 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using System.Threading;
+using System.Windows.Forms;
+using System.Linq;
+using System.IO.Ports;
+
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+
+
+using XtraMessageBoxArgs = DevExpress.XtraEditors.XtraMessageBoxArgs;
+using DevExpress.XtraRichEdit;
+using DevExpress.Spreadsheet;
+using DevExpress.Utils.Menu;
+using System.Globalization;
+using DevExpress.Office.Utils;
+
+namespace DXApplication1
+{
+    public partial class MainForm : RibbonForm
+    {
+        /// <summary>
+        /// Merges users read from a lock into sheet 0. Row 1 holds one lock ID per column from
+        /// column 7 on. Rows 2 and below hold the user: employee number in column 2, role in 3,
+        /// facility in 4, five-digit card number in 5, PIN in 6, and "1" under each lock that holds
+        /// the user. Any exception stops the merge with a message, and rows already written stay
+        /// changed.
+        /// </summary>
+        byte UpdateRecordsInSpreadsheet(ushort Records, User_Struct[] user, bool Ask)
+        {
+            ushort record = 0;
+            byte result = 0;
+            ushort i = 0, new_col = 0;
+            bool col_match = false;
+
+            try
+            {
+                Worksheet worksheet = Settings_spread.Document.Worksheets[0];
+
+                // find spreadsheet column of lock
+
+                i = 0;
+                while((col_match == false) && (i < 5000))
+                {
+                    string str = worksheet.Cells[1, 7 + i].Value.ToString();
+                    if(str == MF_UnitID_edit.Text)
+                    {
+                        col_match = true;
+                    }
+
+                    if(str != "")
+                    {
+                        new_col = i;
+                        new_col++;
+                    }
+
+                    i++;
+                }
+
+                if(col_match)
+                {
+                    // The loop adds one to i after the matching header, so step back once and add
+                    // the column 7 base to get the lock's sheet column.
+                    i--;
+                    i += 7;
+                }
+                else
+                {
+                    // When there is no match, all 5000 headers have been scanned. The new lock
+                    // goes one column past the last non-empty header, so gaps between lock columns
+                    // are not reused.
+                    i = (ushort)(new_col + 7);
+
+                    worksheet.Cells[1, i].Value = MF_UnitID_edit.Text;
+                    Application.DoEvents();
+                }
+
+
+                for (record = 0 ; record < Records ; record++)
+                {
+                    byte item = 0;
+                    ushort employee = 0;
+                    DevExpress.Spreadsheet.SearchOptions options = new DevExpress.Spreadsheet.SearchOptions();
+                    options.SearchBy = DevExpress.Spreadsheet.SearchBy.Columns;
+                    options.SearchIn = DevExpress.Spreadsheet.SearchIn.Values;
+                    options.MatchEntireCellContents = true;
+                    int row_match = 0;
+
+                    /// <summary>
+                    /// CardScan characters 2-3 are the facility in hex and characters 4-7 are the
+                    /// card number in hex. For example, "1F" and "04D2" give facility "31" and card
+                    /// "01234". A non-hex character throws and ends the whole merge.
+                    /// </summary>
+                    string str_item = new string(new[] { user[record].CardScan[2], user[record].CardScan[3] });
+                    item = byte.Parse(str_item, NumberStyles.HexNumber);
+                    str_item = item.ToString();
+
+                    string str_employee = new string(new[] { user[record].CardScan[4], user[record].CardScan[5], user[record].CardScan[6], user[record].CardScan[7] });
+                    employee = ushort.Parse(str_employee, NumberStyles.HexNumber);
+                    str_employee = employee.ToString().PadLeft(5, '0');
+
+                    /// <summary>
+                    /// This is a whole-cell search by columns. Only the last hit in column 5 is
+                    /// kept. Row 0 is a header row, so 0 serves as "not found".
+                    /// </summary>
+                    var searchResults = worksheet.Search(str_employee, options);
+                    foreach (Cell cell in searchResults)
+                    {
+                        if(cell.ColumnIndex == 5)
+                        {
+                            row_match = cell.RowIndex;
+                        }
+                    }
+
+                    /// <summary>
+                    /// A card-number match counts only if the same row also has the same facility
+                    /// in column 4. The same card number under another facility becomes a new user.
+                    /// </summary>
+                    if((row_match != 0) && (worksheet.Cells[row_match, 4].Value.ToString() != str_item))
+                    {
+                        row_match = 0;
+                    }
+
+                    if (row_match != 0)
+                    {
+                        // user already exists in spreadsheet
+
+                        if (col_match)
+                        {
+                            // locked already in database
+
+                            worksheet.Cells[row_match, i].Value = "1";
+                        }
+                        else
+                        {
+                            worksheet.Cells[row_match, i].Value = "1";
+                        }
+
+                        Application.DoEvents();
+                    }
+                    else
+                    {
+                        // New user added to database
+
+                        ushort new_row = 0;
+
+
+                        for (ushort j = 0; j < 10000; j++)
+                        {
+                            // A row is free when both the employee number and the card number
+                            // cells are empty. Rows that hold only a PIN or a role are treated as
+                            // free.
+                            if ((worksheet.Cells[j + 2, 2].Value.ToString() == "") && (worksheet.Cells[j + 2, 5].Value.ToString() == ""))
+                            {
+                                new_row = (ushort)(j + 2);
+                                break;
+                            }
+                        }
+
+                        string employee_num = new string(user[record].EmployeeNum);
+                        // Leading zeros are dropped, so an all-zero employee number is stored as
+                        // an empty cell.
+                        employee_num = employee_num.TrimStart(new char[] { '0' });
+                        worksheet.Cells[new_row, 2].Value = employee_num;
+
+                        // A Supervisor value other than 0 or 1 leaves the role cell as it was.
+                        if (user[record].Supervisor == 0)
+                        {
+                            worksheet.Cells[new_row, 3].Value = "User";
+                        }
+                        else if (user[record].Supervisor == 1)
+                        {
+                            worksheet.Cells[new_row, 3].Value = "Admin";
+                        }
+
+                        worksheet.Cells[new_row, 4].Value = item.ToString();
+
+                        string LOCK1_str = employee.ToString().PadLeft(5, '0');
+                        worksheet.Cells[new_row, 5].Value = LOCK1_str;
+
+                        string PLC1_str = new string(user[record].Pin);
+                        // "0000" from the lock means no PIN, and it is stored as an empty cell.
+                        // Save_NormalDb pads an empty PIN back to "0000".
+                        if (PLC1_str == "0000")
+                        {
+                            PLC1_str = "";
+                        }
+
+                        if (PLC1_str != "")
+                        {
+                            worksheet.Cells[new_row, 6].Value = PLC1_str.ToString().PadLeft(4, '0');
+                        }
+                        else
+                        {
+                            worksheet.Cells[new_row, 6].Value = PLC1_str;
+                        }
+
+                        if (col_match)
+                        {
+                            //locked already in database
+                            worksheet.Cells[new_row, i].Value = "1";
+                        }
+                        else
+                        {
+                            worksheet.Cells[new_row, i].Value = "1";
+                        }
+
+
+                        Application.DoEvents();
+                    }
+                }
+            }
+            catch(Exception e)
+            {
+                MessageBox.Show(e.Message, "Update Records in Spreadsheet", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+
+            return result;
+        }
+
+
+
+        /// <summary>
+        /// Open-access version of the merge. A user is identified only by the facility number in
+        /// column 4. The user is always written as Admin, with "NA" as the card number and no
+        /// employee number or PIN.
+        /// </summary>
+        byte OA_UpdateRecordsInSpreadsheet(ushort Records, User_Struct[] user, bool Ask)
+        {
+            ushort record = 0;
+            byte result = 0;
+            ushort i = 0, new_col = 0;
+            bool col_match = false;
+
+            try
+            {
+                Worksheet worksheet = Settings_spread.Document.Worksheets[0];
+
+                // find spreadsheet column of lock
+
+                i = 0;
+                while ((col_match == false) && (i < 5000))
+                {
+                    string str = worksheet.Cells[1, 7 + i].Value.ToString();
+                    if (str == MF_UnitID_edit.Text)
+                    {
+                        col_match = true;
+                    }
+
+                    if (str != "")
+                    {
+                        new_col = i;
+                        new_col++;
+                    }
+
+                    i++;
+                }
+
+                if (col_match)
+                {
+                    i--;
+                    i += 7;
+                }
+                else
+                {
+                    i = (ushort)(new_col + 7);
+
+                    worksheet.Cells[1, i].Value = MF_UnitID_edit.Text;
+                    Application.DoEvents();
+                }
+
+
+                for (record = 0; record < Records; record++)
+                {
+                    byte item = 0;
+                    DevExpress.Spreadsheet.SearchOptions options = new DevExpress.Spreadsheet.SearchOptions();
+                    options.SearchBy = DevExpress.Spreadsheet.SearchBy.Columns;
+                    options.SearchIn = DevExpress.Spreadsheet.SearchIn.Values;
+                    options.MatchEntireCellContents = true;
+                    int row_match = 0;
+
+                    string str_item = new string(new[] { user[record].CardScan[2], user[record].CardScan[3] });
+                    item = byte.Parse(str_item, NumberStyles.HexNumber);
+                    str_item = item.ToString();
+
+                    /// <summary>
+                    /// Matching is by facility alone, and only the last hit in column 4 is kept.
+                    /// </summary>
+                    var searchResults = worksheet.Search(str_item, options);
+                    foreach (Cell cell in searchResults)
+                    {
+                        if (cell.ColumnIndex == 4)
+                        {
+                            row_match = cell.RowIndex;
+                        }
+                    }
+
+                    if (row_match != 0)
+                    {
+                        // user already exists in spreadsheet
+
+                        if (col_match)
+                        {
+                            // locked already in database
+
+                            worksheet.Cells[row_match, i].Value = "1";
+                        }
+                        else
+                        {
+                            worksheet.Cells[row_match, i].Value = "1";
+                        }
+
+                        Application.DoEvents();
+                    }
+                    else
+                    {
+                        // New user added to database
+
+                        ushort new_row = 0;
+
+
+                        for (ushort j = 0; j < 10000; j++)
+                        {
+                            // Here a free row needs both the employee number (column 2) and the
+                            // facility (column 4) to be empty.
+                            if ((worksheet.Cells[j + 2, 2].Value.ToString() == "") && (worksheet.Cells[j + 2, 4].Value.ToString() == ""))
+                            {
+                                new_row = (ushort)(j + 2);
+                                break;
+                            }
+                        }
+
+                        worksheet.Cells[new_row, 2].Value = "";
+                        worksheet.Cells[new_row, 3].Value = "Admin";
+                        worksheet.Cells[new_row, 4].Value = item.ToString();
+
+                        worksheet.Cells[new_row, 5].Value = "NA";
+                        worksheet.Cells[new_row, 6].Value = "";
+    
+                        if (col_match)
+                        {
+                            //locked already in database
+                            worksheet.Cells[new_row, i].Value = "1";
+                        }
+                        else
+                        {
+                            worksheet.Cells[new_row, i].Value = "1";
+                        }
+
+
+                        Application.DoEvents();
+                    }
+                }
+
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message, "Update Records in Spreadsheet", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+
+            return result;
+        }
+
+
+
+
+
+
+        /// <summary>
+        /// Fills an empty sheet from one lock. Users go into consecutive rows from row 2, and the
+        /// lock takes column 7 as the only lock column.
+        /// </summary>
+        byte SaveRecordsToNewSpreadsheet(ushort Records, User_Struct[] user)
+        {
+            ushort record = 0;
+            byte result = 0;
+
+
+            try
+            {
+                Worksheet worksheet = Settings_spread.Document.Worksheets[0];
+
+                worksheet.Cells[1, 7].Value = MF_UnitID_edit.Text;
+
+                if (Settings_s.OpenAccessMode == 1)
+                {
+                    // The "OA" marker in cell (0,4) tells Save_OpenAccessDb that this sheet was
+                    // built in open-access mode.
+                    worksheet.Cells[0,4].Value = "OA";
+                }
+
+
+                    Application.DoEvents();
+
+                for (record = 0; record < Records; record++)
+                {
+                    byte item = 0;
+                    ushort employee = 0;
+
+                    if (Settings_s.OpenAccessMode == 0)
+                    {
+                        string employee_num = new string(user[record].EmployeeNum);
+                        employee_num = employee_num.TrimStart(new char[] { '0' });
+                        worksheet.Cells[record + 2, 2].Value = employee_num;
+                    }
+                    else
+                    {
+                        worksheet.Cells[record + 2, 2].Value = "";
+                    }
+ 
+                    if (Settings_s.OpenAccessMode == 0)
+                    {
+                        if (user[record].Supervisor == 0)
+                        {
+                            worksheet.Cells[record + 2, 3].Value = "User";
+                        }
+                        else if (user[record].Supervisor == 1)
+                        {
+                            worksheet.Cells[record + 2, 3].Value = "Admin";
+                        }
+                    }
+                    else
+                    {
+                        worksheet.Cells[record + 2, 3].Value = "Admin";
+                    }
+                        
+
+                    string item_str = new string(new[] { user[record].CardScan[2], user[record].CardScan[3] });
+                    item = byte.Parse(item_str, NumberStyles.HexNumber);
+                    worksheet.Cells[record + 2, 4].Value = item.ToString();
+
+                    if (Settings_s.OpenAccessMode == 0)
+                    {
+                        string LOCK1_str = new string(new[] { user[record].CardScan[4], user[record].CardScan[5], user[record].CardScan[6], user[record].CardScan[7] });
+                        employee = ushort.Parse(LOCK1_str, NumberStyles.HexNumber);
+                        LOCK1_str = employee.ToString().PadLeft(5, '0');
+                        worksheet.Cells[record + 2, 5].Value = LOCK1_str;
+
+                        string PLC1_str = new string(user[record].Pin);
+                        if (PLC1_str == "0000")
+                        {
+                            PLC1_str = "";
+                        }
+
+                        if (PLC1_str != "")
+                        {
+                            worksheet.Cells[record + 2, 6].Value = PLC1_str.ToString().PadLeft(4, '0');
+                        }
+                        else
+                        {
+                            worksheet.Cells[record + 2, 6].Value = PLC1_str;
+                        }
+                    }
+                    else
+                    {
+                        worksheet.Cells[record + 2, 5].Value = "NA";
+                        worksheet.Cells[record + 2, 6].Value = "";
+                    }
+
+                    /* none exist, need to create column for newly added lock */
+
+                    worksheet.Cells[record + 2, 7].Value = "1";
+                    Application.DoEvents();
+                }
+
+
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message, "Save Records to New Spreadsheet", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+
+            return result;
+        }
+
+
+        private void IE_Save_btn_Click(object sender, EventArgs e)
+        {
+            if (DialogResult.Yes == MessageBox.Show("Saving will delete all users on the lock.\r\n" +
+                                                    "Continue?",
+                                                    "Save Users", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+            {
+                // The save loops call Application.DoEvents, so UI events still run during a save.
+                // Disabling these controls stops a second save or a read from starting in the
+                // middle.
+                ribbonControl1.Enabled = false;
+                IE_Save_btn.Enabled = false;
+                IE_Cancel_btn.Enabled = false;
+                IE_Read_btn.Enabled = false;
+
+                SaveSpreadsheettoDatabase();
+
+                IE_Save_btn.Enabled = true;
+                IE_Cancel_btn.Enabled = true;
+                IE_Read_btn.Enabled = true;
+
+                ribbonControl1.Enabled = true;
+            }
+        }
+
+
+        private void SaveSpreadsheettoDatabase()
+        {
+            byte temp = 0;
+            ushort lock_offset = 0;
+            bool match = false;
+
+
+            Com.WakeUpPowerBoard();
+            // Waits about 100 ms after waking the power board before the first command, while
+            // keeping the UI pumping. Ticks divided by TicksPerMillisecond gives milliseconds.
+            long start_time = DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond;
+            while(DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond  - start_time < 100)
+            {
+                Application.DoEvents();
+            }
+
+
+            Worksheet worksheet = Settings_spread.Document.Worksheets[0];
+
+
+            lock_offset = 0;
+            // The lock column is found before anything is sent to the lock. If this lock has no
+            // column, the method returns and nothing on the lock is erased.
+            while ((match == false) && (lock_offset < 5000))
+            {
+                if (worksheet.Cells[1, 7 + lock_offset].Value.ToString() == MF_UnitID_edit.Text)
+                {
+                    match = true;
+                }
+                lock_offset++;
+            }
+
+            if (match == false)
+            {
+                MessageBox.Show("Unable to find the lock in the database.\r\n" +
+                    "No users assigned", "Lock not found.", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
+            // The loop adds one after the match, so this brings lock_offset back to the zero-based
+            // offset from column 7.
+            lock_offset--;
+
+            Progress_pnl.Description = "Saving: Unlocking Database";
+            Progress_pnl.BringToFront();
+            Progress_pnl.Visible = true;
+
+            Cmd_UnlockEEPROM();
+
+            if (RX_EEPROMUnlock == 1)
+            {
+
+                //erase database 
+
+                if (Settings_s.OpenAccessMode == 0)
+                { 
+                Progress_pnl.Description = "Saving: Erasing Database";
+                }
+                else
+                 {
+                Progress_pnl.Description = "Saving: Erasing Open Access Database";
+                 }
+
+                RX_EraseFormat = 0;
+
+                // Erase is tried up to three times. Each try waits up to 6 s for an erase reply, a
+                // packet CRC result or a CRC error. RX_EraseFormat 1 means erased, 2 means refused
+                // and 0 means no reply.
+                for (temp = 0; ((RX_EraseFormat == 0) && (temp < 3)) ; temp++)
+                {
+                    RX_CRCError = 0;
+                    Com.EraseDatabase();
+
+                    start_time = DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond;
+                    while ((RX_EraseFormat == 0) && (Com.GetPacketCRCResult() == 0) && (RX_CRCError == 0) && (DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond - start_time < 6000))
+                    {
+                        Application.DoEvents();
+                    }
+
+
+                }
+
+                // From here on the lock's old users are gone. Any abort after this point leaves
+                // the lock with no users.
+                if (RX_EraseFormat == 0)
+                {
+                    Progress_pnl.Visible = false;
+                    MessageBox.Show("Response Timeout. Could not erase database.\r\n" +
+                                    "Aborting Save.", "Write Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                else if (RX_EraseFormat == 1)
+                {
+                    RX_EraseFormat = 0;
+                }
+
+                else if (RX_EraseFormat == 2)
+                {
+                    RX_EraseFormat = 0;
+                    Progress_pnl.Visible = false;
+
+                    MessageBox.Show("Could not erase database.\r\n" +
+                                "Aborting Save.", "Write Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+
+
+            }
+            else
+            {
+                Progress_pnl.Visible = false;
+                MessageBox.Show("Unable to unlock EEPROM for database erase.", "Write Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
+            //end erase database
+
+
+
+
+            Cmd_UnlockEEPROM();
+            if (RX_EEPROMUnlock == 1)
+            {
+                RX_EEPROMUnlock = 0;
+            }
+            else
+            {
+                Progress_pnl.Visible = false;
+                MessageBox.Show("Unable to unlock EEPROM For Database Write.", "Write Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
+
+            if (Settings_s.OpenAccessMode == 0)
+            {
+                 Save_NormalDb(worksheet, lock_offset);
+            }
+            else
+            {
+                 Save_OpenAccessDb(worksheet, lock_offset);
+            }
+
+            return;
+        }
+
+
+        /// <summary>
+        /// Writes every row of the sheet that has "1" in this lock's column to the lock, up to 2000
+        /// rows.
+        /// </summary>
+        public void Save_NormalDb(Worksheet worksheet, ushort LockOffset)
+        {
+            ushort record = 0;
+            ushort new_records = 0;
+            bool endoflist = false;
+            ushort EOL_counter = 0;
+
+            byte TempRetry = 0;
+
+            char IdentitySet;
+
+            ushort RetryCounter = 0;
+            ushort NoAnswerCounter = 0;
+            ushort LockBitOffset = 0;
+
+            long start_time;
+
+            for (record = 0; record < 2000; record++)
+            {
+                /// <summary>
+                /// The cell that marks a row as present is the PIN (column 6) when LockMode is 0,
+                /// and the facility (column 4) otherwise. Rows with this cell empty are skipped.
+                /// </summary>
+                if (Settings_s.LockMode == 0)
+                {
+                    LockBitOffset = 6;
+                }
+                else
+                {
+                    LockBitOffset = 4;
+                }
+
+                if (worksheet.Cells[record + 2, LockBitOffset].Value.ToString() == "")
+                {
+                    // Up to 11 rows in a row may be blank. The 12th consecutive blank row ends the
+                    // list.
+                    if (EOL_counter > 10)
+                    {
+                        endoflist = true;
+                        break;
+                    }
+                    else
+                    {
+                        EOL_counter++;
+                    }
+                }
+                else
+                {
+                    EOL_counter = 0;
+
+                    if (worksheet.Cells[record + 2, 7 + LockOffset].Value.ToString() == "1")
+                    {
+                        // add the entry to the database if the bit is set for the lock
+
+                        string temp = "Saving: User " + record.ToString();
+                        Progress_pnl.Description = temp;
+
+                        IdentitySet = '0';
+                        uint FacilityVal = 0;
+                        uint CardNum = 0;
+
+
+                        // The employee number is padded to 12 characters. Commas, semicolons and
+                        // colons become spaces, so they never reach the record string.
+                        char[] TB_array = worksheet.Cells[record + 2, 2].Value.ToString().PadLeft(12, '0').ToArray();
+                        for (ushort x = 0; x < TB_array.Length; x++)
+                        {
+                            if ((TB_array[x] == ',') || (TB_array[x] == ';') || (TB_array[x] == ':'))
+                            {
+                                TB_array[x] = ' ';
+                            }
+                        }
+                        string TBnum_str = new string(TB_array);
+
+                        // An empty role defaults to "User", and this value is written back into
+                        // the sheet.
+                        if (worksheet.Cells[record + 2, 3].Value.ToString() == "")
+                        {
+                            worksheet.Cells[record + 2, 3].Value = "User";
+                        }
+                        string AdminCell = worksheet.Cells[record + 2, 3].Value.ToString();
+
+                        // Column 4 holds the facility number, even though the variable is named
+                        // PIN_cell. A value above 255 is ignored and leaves the facility at 0.
+                        // Text that is not a number stops the whole save.
+                        string PIN_cell = worksheet.Cells[record + 2, 4].Value.ToString();
+                        if (PIN_cell != "")
+                        {
+                            try
+                            {
+                                if (UInt64.Parse(PIN_cell, NumberStyles.Integer) <= 255)
+                                {
+                                    try
+                                    {
+                                        FacilityVal = UInt32.Parse(PIN_cell, NumberStyles.Integer);
+                                        FacilityVal = FacilityVal << 16;
+                                    }
+                                    catch { }
+                                }
+                            }
+                            catch
+                            {
+                                MessageBox.Show("Record " + (record + 1).ToString() + " Facility Number Formatting Error\r\n" +
+                                        "No letters or punctuation", "Formatting Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                break;
+                            }
+                        }
+
+                        string CardNum_cell = worksheet.Cells[record + 2, 5].Value.ToString();
+                        if (CardNum_cell != "")
+                        {
+                            try
+                            {
+                                // A card number above 65535 is ignored and leaves the card part at
+                                // 0. Text that is not a number stops the whole save.
+                                if (UInt64.Parse(CardNum_cell, NumberStyles.Integer) <= 65535)
+                                {
+                                    try
+                                    {
+                                        CardNum = UInt16.Parse(CardNum_cell, NumberStyles.Integer);
+                                    }
+                                    catch {; }
+                                }
+                            }
+                            catch
+                            {
+                                MessageBox.Show("Record " + (record + 1).ToString() + " Card Number Formatting Error\r\n" +
+                                        "No letters or punctuation", "Formatting Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                break;
+                            }
+                        }
+
+
+                        // Facility fills bits 16-23 and the card number fills bits 0-15. For
+                        // example, facility 31 and card 1234 give 0x001F04D2, sent as "001F04D2".
+                        // This is the reverse of how CardScan characters 2-7 are decoded when
+                        // reading.
+                        CardNum = FacilityVal | CardNum;
+
+                        string CardNum_str = (CardNum).ToString("X8");
+
+
+                        // An empty PIN becomes "0000". Padding happens before the range check, so
+                        // a five-digit value fails the 9999 limit.
+                        string Pin_cell = worksheet.Cells[record + 2, 6].Value.ToString().PadLeft(4, '0');
+
+                        try
+                        {
+                            if (UInt64.Parse(Pin_cell, NumberStyles.Integer) > 9999)
+                            {
+                                MessageBox.Show("Record " + (record + 1).ToString() + " PIN Formatting Error\r\n" +
+                                        "Max 4 digit PIN", "Formatting Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                break;
+                            }
+                        }
+                        catch
+                        {
+                            MessageBox.Show("Record " + (record + 1).ToString() + " PIN Formatting Error\r\n" +
+                                        "No letters or punctuation", "Formatting Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            break;
+                        }
+
+                        // The role text must be at least two characters long. Only the first
+                        // letter is tested, so any role starting with 'A' or 'a' is sent as admin.
+                        char[] temp1 = AdminCell.ToCharArray(0, 2);
+
+                        if ((temp1[0] == 'A') || (temp1[0] == 'a'))
+                        {
+                            IdentitySet = '1';
+                        }
+
+
+                        // The record is 12 employee characters, one role flag ('1' admin, '0'
+                        // user), 8 hex card digits and 4 PIN digits. For example, "000000004711" +
+                        // "0" + "001F04D2" + "0042" makes a 25-character record. A longer employee
+                        // number is not cut, so the record grows.
+                        string write_str = TBnum_str + IdentitySet.ToString() + CardNum_str + Pin_cell;
+                        RX_CRCError = 0;
+
+                        RX_RecordWrite = 0;
+
+
+                        // new_records counts only accepted writes. Lock slots stay consecutive
+                        // even when sheet rows are skipped, unassigned or rejected.
+                        Com.Write_Record(new_records, write_str);
+
+                        start_time = DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond;
+                        // Each record waits up to 500 ms for a write reply, a packet CRC result or
+                        // a CRC error. RX_RecordWrite 1 means written, 2 means rejected and 0
+                        // means no reply.
+                        while ((RX_RecordWrite == 0) && (Com.GetPacketCRCResult() == 0) && (RX_CRCError == 0) && (DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond - start_time < 500))
+                        {
+                            Application.DoEvents();
+                        }
+                        if (RX_RecordWrite == 0)
+                        {
+                            if (RX_CRCError == 1)
+                            {
+                                NoAnswerCounter++;
+                            }
+                            RX_CRCError = 0;
+                            // A record with no reply is tried up to three more times. After that
+                            // the save stops with a timeout message.
+                            if (TempRetry < 3)
+                            {
+                                TempRetry++;
+                                RetryCounter++;
+                                // Going back one row makes the for-increment repeat the same row.
+                                // At row 0 the ushort wraps to 65535 and the increment brings it
+                                // back to 0. The continue skips the reply handling for this
+                                // attempt.
+                                record--;
+                                continue;
+                            }
+                            else
+                            {
+                                MessageBox.Show("Record write timed out.", "Write Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                break;
+                            }
+
+                        }
+                        else if (RX_RecordWrite == 1)
+                        {
+                            TempRetry = 0;
+                            new_records++;
+                        }
+
+                        else if (RX_RecordWrite == 2)
+                        {
+                            // A rejected record (2) is tried up to three more times. After that,
+                            // TempRetry is cleared and the row is skipped with no message, so the
+                            // final count can be lower than the number of assigned rows.
+                            if (TempRetry < 3)
+                            {
+                                TempRetry++;
+                                record--;
+                            }
+
+                            else
+                            {
+                                TempRetry = 0;
+                            }
+                        }
+
+
+
+
+                    }
+                }
+
+            }
+
+
+            Progress_pnl.Visible = false;
+
+            // The success message shows only when the loop reaches the row limit or the end of the
+            // list. A break on a formatting error or a timeout skips it, and the records already
+            // written stay on the lock.
+            if ((record == 2000) || (endoflist == true))
+            {
+                MessageBox.Show("Finished writing " + new_records.ToString() + " records to lock " + MF_UnitID_edit.Text, "Write Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+        }
+
+
+        /// <summary>
+        /// Open-access version of the save. It covers at most 256 rows, one per possible facility
+        /// number 0-255. Column 4 (facility) always marks a row as present.
+        /// </summary>
+        public void Save_OpenAccessDb(Worksheet worksheet, ushort LockOffset)
+        {
+            ushort record = 0;
+            bool endoflist = false;
+            ushort EOL_counter = 0;
+
+            byte TempRetry = 0;
+
+            
+
+
+            ushort RetryCounter = 0;
+            ushort NoAnswerCounter = 0;
+            ushort LockBitOffset = 0;
+
+            ushort FacilityVal = 0;
+
+            long start_time;
+
+            ushort TotalRecords = 0;
+            bool ExcelIsOpenAccess = false;
+
+            // On a sheet built in open-access mode, every written row is forced to Admin with card
+            // "NA", so the sheet stays in the open-access layout.
+            if (worksheet.Cells[0, 4].Value.TextValue =="OA") 
+            {
+                ExcelIsOpenAccess =true;
+            }
+
+ 
+
+            for (record = 0; record < 256; record++)
+            {
+
+                LockBitOffset = 4;
+
+                if (worksheet.Cells[record + 2, LockBitOffset].Value.ToString() == "")
+                {
+                    if (EOL_counter > 10)
+                    {
+                        endoflist = true;
+                        break;
+                    }
+                    else
+                    {
+                        EOL_counter++;
+                    }
+                }
+                else
+                {
+                    EOL_counter = 0;
+
+                    if (worksheet.Cells[record + 2, 7 + LockOffset].Value.ToString() == "1")
+                    {
+                        // add the entry to the database if the bit is set for the lock
+
+                        string temp = "Saving: Open Access User " + record.ToString();
+                        Progress_pnl.Description = temp;
+
+                        if (ExcelIsOpenAccess)
+                        {
+                            worksheet.Cells[record + 2, 3].Value = "Admin";
+                            worksheet.Cells[record + 2, 5].Value = "NA";
+                        }
+
+                        string PIN_cell = worksheet.Cells[record + 2, 4].Value.ToString();
+                        if (PIN_cell != "")
+                        {
+                            try
+                            {
+                                if (UInt64.Parse(PIN_cell, NumberStyles.Integer) <= 255)
+                                {
+                                    try
+                                    {
+                                        FacilityVal = UInt16.Parse(PIN_cell, NumberStyles.Integer);
+                                    }
+                                    catch { }
+                                }
+                            }
+                            catch
+                            {
+                                MessageBox.Show("Record " + (record + 1).ToString() + " Facility Number Formatting Error\r\n" +
+                                        "No letters or punctuation", "Formatting Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                break;
+                            }
+                        }
+
+
+                        RX_CRCError = 0;
+
+                        RX_RecordWrite = 0;
+
+
+                        // Each assigned facility number is sent with the value "1". Only accepted
+                        // writes are counted in TotalRecords.
+                        Com.Write_OARecord(FacilityVal, "1");
+
+                        start_time = DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond;
+                        while ((RX_RecordWrite == 0) && (Com.GetPacketCRCResult() == 0) && (RX_CRCError == 0) && (DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond - start_time < 500))
+                        {
+                            Application.DoEvents();
+                        }
+                        if (RX_RecordWrite == 0)
+                        {
+                            if (RX_CRCError == 1)
+                            {
+                                NoAnswerCounter++;
+                            }
+                            RX_CRCError = 0;
+                            if (TempRetry < 3)
+                            {
+                                TempRetry++;
+                                RetryCounter++;
+                                record--;
+                                continue;
+                            }
+                            else
+                            {
+                                MessageBox.Show("Open Access Record write timed out.", "Write Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                break;
+                            }
+
+                        }
+                        else if (RX_RecordWrite == 1)
+                        {
+                            TempRetry = 0;
+                            TotalRecords++;
+                        }
+
+                        else if (RX_RecordWrite == 2)
+                        {
+                            // A rejected record is tried up to three more times and then skipped
+                            // with no message.
+                            if (TempRetry < 3)
+                            {
+                                TempRetry++;
+                                record--;
+                            }
+
+                            else
+                            {
+                                TempRetry = 0;
+                            }
+                        }
+
+                    }
+                }
+
+            }
+
+
+            Progress_pnl.Visible = false;
+
+            // A break on an error skips this message. Records written before the break stay on the
+            // lock.
+            if ((record == 256) || (endoflist == true))
+            {
+                MessageBox.Show("Finished writing " + TotalRecords.ToString() + " Open Access records to lock " + MF_UnitID_edit.Text, "Write Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+        }
+    }
+}
