@@ -59,7 +59,6 @@ namespace DXApplication1
         private bool F_UART_Open;
         private bool InManufactureMode;
 
-        private System.ComponentModel.IContainer components;
         private DevExpress.XtraBars.Ribbon.RibbonControl ribbonControl1;
         private DevExpress.XtraBars.Ribbon.RibbonPage ribbonPage1;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup1;

@@ -228,6 +228,9 @@ namespace DXApplication1
 
                                         tempStr = new string((BitLoc));
                                         DatabaseInfo_s.FirstFormattedLocation = UInt32.Parse(tempStr, System.Globalization.NumberStyles.HexNumber);
+
+                                        // 2 tells the waiting read that the lock has no more users.
+                                        RX_RecordRead = 2;
                                     }
                                 }
                                 else
