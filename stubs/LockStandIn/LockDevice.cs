@@ -95,7 +95,7 @@ namespace LockStandIn
                 Requests.Add(text);
                 if (text == "0011")
                     return Frame("01101" + "1" + FirmwareNumber + "v" + FirmwareVersion + "u" + UIVersion);
-                if (text.Length < 5 || !text.All(char.IsDigit))
+                if (text.Length < 5 || !text.Substring(0, 5).All(char.IsDigit))
                     return null;        // the wake-up "UUUU"
                 bool read = text[2] == '1';
                 int register = int.Parse(text.Substring(3, 2));
