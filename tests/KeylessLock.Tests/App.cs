@@ -64,9 +64,10 @@ namespace KeylessLock.Tests
         public string Text(string control) { return Ui(() => Field<Control>(control).Text); }
 
         /// <summary>Clicks a ribbon item or a button, as a person does, without waiting for the handler.</summary>
-        public void Click(string name)
+        public void Click(string name) { Click(Field<object>(name)); }
+
+        public void Click(object target)
         {
-            object target = Field<object>(name);
             Form.BeginInvoke((Action)(() =>
             {
                 if (target is DevExpress.XtraBars.BarItem item) item.PerformClick();
