@@ -68,6 +68,13 @@ namespace KeylessLock.Tests
 
         public void Click(object target)
         {
+            // A click activates the window it lands in, as handlers reading Form.ActiveForm expect.
+            Form window = Ui(() => (target as Control)?.FindForm() ?? Form);
+            if (System.Windows.Forms.Form.ActiveForm != window)
+            {
+                window.BeginInvoke((Action)window.Activate);
+                WaitFor(() => System.Windows.Forms.Form.ActiveForm == window, 5);
+            }
             Form.BeginInvoke((Action)(() =>
             {
                 if (target is DevExpress.XtraBars.BarItem item) item.PerformClick();
