@@ -5,6 +5,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
@@ -86,7 +87,8 @@ namespace DevExpress.XtraEditors
 
     public class LabelControl : Label
     {
-        public LabelControl() { Appearance = new AppearanceObject(a => { if (a.Options.UseBackColor) BackColor = a.BackColor; }); }
+        /// <summary>Sized to its text, as the label it stands in for is.</summary>
+        public LabelControl() { AutoSize = true; Appearance = new AppearanceObject(a => { if (a.Options.UseBackColor) BackColor = a.BackColor; }); }
         public AppearanceObject Appearance { get; }
     }
 
@@ -115,7 +117,7 @@ namespace DevExpress.XtraEditors
         public override string Text
         {
             get { return base.Text; }
-            set { decimal d; if (decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out d)) EditValue = d; else base.Text = value; }
+            set { base.Text = value; decimal d; if (decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out d)) EditValue = d; }
         }
     }
 
@@ -145,7 +147,12 @@ namespace DevExpress.XtraEditors
     public class PanelControl : Panel, ISupportInitialize
     {
         public void BeginInit() { }
-        public void EndInit() { }
+
+        /// <summary>Labels go under the editors, so a label drawn wider here than designed hides none.</summary>
+        public void EndInit()
+        {
+            foreach (var label in Controls.OfType<LabelControl>().ToList()) label.SendToBack();
+        }
     }
 }
 
