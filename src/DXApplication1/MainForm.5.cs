@@ -36,7 +36,8 @@ namespace DXApplication1
         }
 
         /// <summary>
-        /// Sets a control's text through Invoke when called off the thread that created it.
+        /// These set a control's text or a check box through Invoke when called off the thread
+        /// that created it.
         /// </summary>
         private void SetControlText(Control ctrl, string text)
         {
@@ -44,6 +45,14 @@ namespace DXApplication1
                 ctrl.Invoke(new ChangeMyTextDelegate(ChangeControlText), new object[] { ctrl, text });
             else
                 ChangeControlText(ctrl, text);
+        }
+
+        private void SetCheckBox(CheckEdit ctrl, bool check)
+        {
+            if (ctrl.InvokeRequired)
+                ctrl.Invoke(new ChangeCheckBoxStatusDeligate(ChangeCheckBoxStatus), new object[] { ctrl, check });
+            else
+                ChangeCheckBoxStatus(ctrl, check);
         }
         #endregion
 
@@ -191,10 +200,7 @@ namespace DXApplication1
             SetControlText(MF_UnitID_edit, unitID);
             SetControlText(AutoLock_edit, Settings_s.AutoLockTime.ToString());
 
-            if (OpenAccess_check.InvokeRequired)
-                OpenAccess_check.Invoke(new ChangeCheckBoxStatusDeligate(ChangeCheckBoxStatus), new object[] { OpenAccess_check, Settings_s.OpenAccessMode == 1 });
-            else
-                ChangeCheckBoxStatus(OpenAccess_check, Settings_s.OpenAccessMode == 1);
+            SetCheckBox(OpenAccess_check, Settings_s.OpenAccessMode == 1);
 
             byte lockMode = Settings_s.LockMode;
             if (DC_Lock_combo.InvokeRequired)
@@ -222,11 +228,7 @@ namespace DXApplication1
         {
             SetControlText(UnitID_edit, "");
             SetControlText(AutoLock_edit, "");
-
-            if (OpenAccess_check.InvokeRequired)
-                OpenAccess_check.Invoke(new ChangeCheckBoxStatusDeligate(ChangeCheckBoxStatus), new object[] { OpenAccess_check, false });
-            else
-                ChangeCheckBoxStatus(OpenAccess_check, false);
+            SetCheckBox(OpenAccess_check, false);
         }
 
         private void Setup_btn_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
