@@ -34,11 +34,12 @@ done
 tmp=$(mktemp -d)
 if [ -n "${LOCK_WINDOW_MANAGER:-}" ]; then
     openbox >/dev/null 2>&1 &
+    wm_pid=$!
     sleep 1
 fi
 socat pty,raw,echo=0,link=/dev/ttyUSB7 "pty,raw,echo=0,link=$tmp/lock" 2>/dev/null &
 socat_pid=$!
-trap 'kill $socat_pid 2>/dev/null; rm -f /dev/ttyUSB7; rm -rf "$tmp"' EXIT
+trap 'kill $socat_pid ${wm_pid:-} 2>/dev/null; rm -f /dev/ttyUSB7; rm -rf "$tmp"' EXIT
 for _ in $(seq 50); do [ -e "$tmp/lock" ] && [ -e /dev/ttyUSB7 ] && break; sleep 0.1; done
 export LD_PRELOAD=$out/libptyshim.so
 
