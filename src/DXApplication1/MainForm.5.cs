@@ -58,8 +58,8 @@ namespace DXApplication1
 
         #region App config and template
         /// <summary>
-        /// The config file under the user's application-data folder. The constants use Windows
-        /// separators, so they are turned into this system's.
+        /// A path under the user's application-data folder. The constants use Windows separators,
+        /// so they are turned into this system's.
         /// </summary>
         private static string AppDataPath(string path)
         {
