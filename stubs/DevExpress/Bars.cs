@@ -101,7 +101,6 @@ namespace DevExpress.XtraBars.Ribbon
     {
         readonly FlowLayoutPanel tabs = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 28 };
         readonly FlowLayoutPanel body = new FlowLayoutPanel { Dock = DockStyle.Fill };
-        readonly Dictionary<BarItem, Button> buttons = new Dictionary<BarItem, Button>();
         RibbonPage selectedPage;
         bool initializing;
 
@@ -135,16 +134,12 @@ namespace DevExpress.XtraBars.Ribbon
         public void BeginInit() { initializing = true; }
         public void EndInit() { initializing = false; Rebuild(); }
 
-        /// <summary>The button that stands for an item on the selected page, or null.</summary>
-        public Button GetItemButton(BarItem item) { Button b; return buttons.TryGetValue(item, out b) ? b : null; }
-
         internal void Rebuild()
         {
             if (initializing) return;
             if (IsHandleCreated && InvokeRequired) { BeginInvoke((Action)Rebuild); return; }
             tabs.Controls.Clear();
             body.Controls.Clear();
-            buttons.Clear();
             var selected = SelectedPage;
             foreach (var page in Pages.Where(p => p.Visible))
             {
@@ -167,7 +162,6 @@ namespace DevExpress.XtraBars.Ribbon
                     var it = item;
                     button.Click += (s, e) => it.PerformClick();
                     body.Controls.Add(button);
-                    buttons[item] = button;
                 }
         }
     }

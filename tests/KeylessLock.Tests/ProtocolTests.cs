@@ -31,7 +31,8 @@ namespace KeylessLock.Tests
                 using (var lockSide = new FileStream(System.Environment.GetEnvironmentVariable("LOCK_PORT"), FileMode.Open, FileAccess.Write, FileShare.ReadWrite))
                 {
                     string good = LockDevice.Frame("01004100" + "1F04D2");
-                    string bad = good.Replace(good.Substring(good.IndexOf(',') + 1, 3), ((int.Parse(good.Substring(good.IndexOf(',') + 1, 3)) + 1) % 256).ToString("D3"));
+                    int sum = int.Parse(LockDevice.Checksum(":01004100" + "1F04D2"));
+                    string bad = ":01004100" + "1F04D2," + ((sum + 1) % 256).ToString("D3") + "\r";
                     byte[] bytes = Encoding.ASCII.GetBytes(bad + good);
                     lockSide.Write(bytes, 0, bytes.Length);
                 }
