@@ -313,7 +313,8 @@ namespace DXApplication1
 
             if (saved)
             {
-                MF_UnitID_edit.Text = UnitID_edit.Text;
+                // The panel and the main screen then show what the lock now holds.
+                Cmd_GetLockSettings();
                 MessageBox.Show("Settings saved to lock.", "Lock Settings", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             else

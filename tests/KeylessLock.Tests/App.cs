@@ -19,7 +19,8 @@ namespace KeylessLock.Tests
         static readonly BlockingCollection<Action> uiWork = new BlockingCollection<Action>();
         public static readonly LockDevice Lock = new LockDevice();
         public static readonly string AppPort = Environment.GetEnvironmentVariable("APP_PORT");
-        public static readonly string ConfigFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/Solaire/Solaire.cfg";
+        public static readonly string ConfigFile = (Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
+                                                            Parameters.parameters.CONFIG_DIRECTORY + Parameters.parameters.CONFIG_FILE_NAME).Replace('\\', System.IO.Path.DirectorySeparatorChar);
         readonly ManualResetEventSlim ended = new ManualResetEventSlim();
         public readonly MainForm Form;
 

@@ -46,6 +46,7 @@ namespace KeylessLock.Tests
                 Type(app, "DOOR000007", "600", 2, true, 9, 250, 750, 30, 1200, 64000);
                 Assert.Equal("Settings saved to lock.", SaveAndAnswer(app));
                 Assert.Equal("DOOR000007", app.Text("MF_UnitID_edit"));
+                Assert.Equal(Parameters.parameters.OPENACCESSSTR, app.Text("LockMode_main_lbl"));
                 LockSettings saved;
                 lock (App.Lock) saved = App.Lock.Eeprom.Copy();
                 Assert.Equal("DOOR000007", saved.UnitID);
@@ -75,6 +76,7 @@ namespace KeylessLock.Tests
                 OpenSettings(app);
                 Type(app, "OLD", "10", 1, false, 9, 250, 750);
                 Assert.Equal("Settings saved to lock.", SaveAndAnswer(app));
+                Assert.Equal(app.Ui(() => app.Field<ComboBoxEdit>("DC_Lock_combo").Properties.Items[1].ToString()), app.Text("LockMode_main_lbl"));
                 lock (App.Lock)
                 {
                     Assert.Equal("OLD", App.Lock.Eeprom.UnitID.TrimEnd('\0'));
