@@ -66,21 +66,24 @@ namespace DXApplication1
             return (Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + path).Replace('\\', Path.DirectorySeparatorChar);
         }
 
+        private static string ConfigFile
+        {
+            get { return AppDataPath(parameters.CONFIG_DIRECTORY + parameters.CONFIG_FILE_NAME); }
+        }
+
         /// <summary>
-        /// Reads the saved port into Com. On the first run the file is created empty and the port
-        /// stays unset, so the connect scan starts with the listed ports.
+        /// Reads the saved port into Com. On the first run the port is still unset, so the file is
+        /// created empty and the connect scan starts with the listed ports.
         /// </summary>
         private void GetAppConfig()
         {
-            string file = AppDataPath(parameters.CONFIG_DIRECTORY + parameters.CONFIG_FILE_NAME);
-            if (!File.Exists(file))
+            if (!File.Exists(ConfigFile))
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, "");
+                UpdateAppConfig();
                 return;
             }
 
-            string port = File.ReadAllText(file).Trim();
+            string port = File.ReadAllText(ConfigFile).Trim();
             if (port != "")
                 Com.SetComPort(port);
         }
@@ -90,9 +93,8 @@ namespace DXApplication1
         /// </summary>
         private void UpdateAppConfig()
         {
-            string file = AppDataPath(parameters.CONFIG_DIRECTORY + parameters.CONFIG_FILE_NAME);
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.WriteAllText(file, Com.GetComPort() ?? "");
+            Directory.CreateDirectory(Path.GetDirectoryName(ConfigFile));
+            File.WriteAllText(ConfigFile, Com.GetComPort() ?? "");
         }
 
         /// <summary>
