@@ -15,16 +15,18 @@ namespace COMns
         public COMConfigurationStruct COMConfiguration = new COMConfigurationStruct();
         public ConnectedStatusStruct ConnectedStatus = new ConnectedStatusStruct();
         private int RxHandlerThreadRun = 0;
+        private Thread RX_thread;
         /// <summary>
-        /// Static, so every COMClass instance shares one port. Opening again replaces the
-        /// reference.
+        /// Static, so every COMClass instance shares one port. Opening again closes it and
+        /// replaces the reference.
         /// </summary>
         private static SerialPort serialPortCOM;
 
         private enum RxStateEnum { RX_WAIT_SYNC, RX_WAIT_PACKET, RX_MOVE_DATA };
         /// <summary>
         /// Each slot holds 100 chars, so a stored packet, counting its ':' and '\r', must fit in
-        /// 100 bytes. CheckCRC also looks for the comma only within the first 100 bytes.
+        /// 100 bytes; a longer one is dropped. CheckCRC also looks for the comma only within the
+        /// first 100 bytes.
         /// </summary>
         private const byte RX_BUFFER_PACKET_MAX = 20;
         private const byte RX_BUFFER_DATA_LENGTH_MAX = 100;
@@ -81,6 +83,8 @@ namespace COMns
 
             try
             {
+                // A port left open by an earlier open, such as after a lost link, is closed first.
+                Closecomport();
                 serialPortCOM = new SerialPort();
                 serialPortCOM.PortName = COMConfiguration.ComPort;
                 // Settings are 115200 baud, 8 data bits, no parity, 1 stop bit and no handshake.
@@ -98,7 +102,7 @@ namespace COMns
                 // The flag must be set before the thread starts, or its loop exits at once.
                 // SendPacket also refuses to send while the flag is 0.
                 RxHandlerThreadRun = 1;
-                Thread RX_thread = new Thread(RxHandlerThread);
+                RX_thread = new Thread(RxHandlerThread);
                 RX_thread.Start();
 
 
@@ -124,10 +128,12 @@ namespace COMns
         public int Closecomport()
         {
 
-            // Clearing the flag stops the receive thread after its current pass. Close does not
-            // wait for the thread to finish.
+            // Clearing the flag stops the receive thread after its current pass. Close waits for
+            // the thread to finish, so it neither reads the port being closed nor runs beside the
+            // thread of the next open.
             RxHandlerThreadRun = 0;
             ConnectedStatus.Connected = 0;
+            RX_thread?.Join();
 
             // Before the first Opencomport, serialPortCOM is null and the exception is swallowed
             // here.
@@ -333,7 +339,7 @@ namespace COMns
                             BytesIn = serialPortCOM.BytesToRead;
 
                             // Read the bytes into the buffer
-                            serialPortCOM.Read(serialPortRXbuffer, 0, BytesIn);
+                            BytesIn = serialPortCOM.Read(serialPortRXbuffer, 0, BytesIn);
                             ProgIndex = 0;
                             RXstatus.CurrentBufferLength = BytesIn;
                             do
@@ -400,7 +406,7 @@ namespace COMns
                                                         break;
                                                     }
                                                 }
-                                                if (PacketIndex < RX_BUFFER_PACKET_MAX)
+                                                if ((PacketIndex < RX_BUFFER_PACKET_MAX) && (RxPointer <= RX_BUFFER_DATA_LENGTH_MAX))
                                                 {
                                                     // The length counts everything from ':' through
                                                     // '\r'.
@@ -415,9 +421,9 @@ namespace COMns
                                                     RXPacket[PacketIndex].CRC_Error = 0;
                                                 }
                                             }
-                                            else if (PacketIndex < RX_BUFFER_PACKET_MAX)
+                                            else
                                             {
-                                                RXPacket[PacketIndex].CRC_Error = 1;
+                                                RXPacket[Math.Min(PacketIndex, RX_BUFFER_PACKET_MAX - 1)].CRC_Error = 1;
                                             }
                                             /* Clear the Receive buffer */
                                             for (int cnt = 0; cnt < serialPortCOM.ReadBufferSize; cnt++)
@@ -479,8 +485,11 @@ namespace COMns
             {
                 if (RXPacket[i].Valid == 1)
                 {
+                    // A copy is taken before the slot is freed, since the receive thread may then
+                    // store the next packet in it.
+                    char[] packet = (char[])RXPacket[i].RxData.Clone();
                     RXPacket[i].Valid = 0;
-                    return (RXPacket[i].RxData);
+                    return (packet);
                 }
             }
             return (new char[5]);

@@ -300,8 +300,8 @@ namespace Communication
         /* Get Received Data*/
         public char[] GetRXData()
         {
-            // The array returned is the slot's own buffer, not a copy, and the slot is freed on
-            // return. With nothing waiting, a new zero-filled five-char array comes back.
+            // The array returned is a copy of the slot's buffer, and the slot is freed on return.
+            // With nothing waiting, a new zero-filled five-char array comes back.
             return (COM.GetPacket());
         }
 

@@ -814,9 +814,9 @@ namespace DXApplication1
                             break;
                         }
 
-                        // The role text must be at least two characters long. Only the first
-                        // letter is tested, so any role starting with 'A' or 'a' is sent as admin.
-                        char[] temp1 = AdminCell.ToCharArray(0, 2);
+                        // Only the first letter of the role is tested, so any role starting with
+                        // 'A' or 'a' is sent as admin.
+                        char[] temp1 = AdminCell.ToCharArray(0, 1);
 
                         if ((temp1[0] == 'A') || (temp1[0] == 'a'))
                         {
@@ -979,6 +979,7 @@ namespace DXApplication1
 
                         string temp = "Saving: Open Access User " + record.ToString();
                         Progress_pnl.Description = temp;
+                        FacilityVal = 0;
 
                         if (ExcelIsOpenAccess)
                         {

@@ -536,7 +536,7 @@ namespace DXApplication1 {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.Lock2_lockdelay_spin.Properties.IsFloatValue = false;
             this.Lock2_lockdelay_spin.Properties.Mask.EditMask = "N00";
-            this.Lock2_lockdelay_spin.Properties.MaxLength = 4;
+            this.Lock2_lockdelay_spin.Properties.MaxLength = 5;
             this.Lock2_lockdelay_spin.Properties.MaxValue = new decimal(new int[] {
             65535,
             0,

@@ -93,6 +93,7 @@ namespace DXApplication1
                                 }
 
                                 g++;
+                                Array.Clear(FirmwareNoStr, 0, FirmwareNoStr.Length);
 
                                 // The second field also stops at 'u'.
                                 for (int h = 0; ((RxPacket[6 + g + 1] != '\r') && (RxPacket[6 + g + 1] != 'u') && (RxPacket[6 + g + 1] != ',') && h < 20); g++)
@@ -175,7 +176,8 @@ namespace DXApplication1
                                         if (RxPacket[6 + i] == 0xFF)
                                             User_s.valid = 0xFF;
                                         else
-                                            User_s.valid = (byte)(RxPacket[6 + i++] - 0x30);
+                                            User_s.valid = (byte)(RxPacket[6 + i] - 0x30);
+                                        i++;
 
                                         for (byte IE = 0; IE < 12; IE++)
                                             User_s.EmployeeNum[IE] = RxPacket[6 + i++];

@@ -3,8 +3,8 @@ using System;
 namespace Parameters
 {
     /// <summary>
-    /// Constants only; nothing here is computed at run time, so every value must match what the
-    /// lock firmware and the programming template expect.
+    /// Constants only, but for the factory-mode password, which is read from the program's config
+    /// file; every value must match what the lock firmware and the programming template expect.
     /// </summary>
     class parameters
     {
@@ -80,7 +80,7 @@ namespace Parameters
         public const char SUPERVISORCHAR_U = 'A';
         public const char SUPERVISORCHAR_L = 'a';
         public const string USERWORD = "User";
-        public const string FACTORY_MODE_PASSWORD = "factory";
+        public static readonly string FACTORY_MODE_PASSWORD = System.Configuration.ConfigurationManager.AppSettings["FactoryModePassword"];
 
         public const string TEMPLATE_PATH = @"C:\Program Files (x86)\Solaire\Keyless Lock";
         public const string CONFIG_DIRECTORY = @"\Solaire";

@@ -37,6 +37,7 @@ namespace KeylessLock.Tests
         {
             lock (Lock)
             {
+                Lock.FirmwareNumber = "1001";
                 Lock.FirmwareVersion = firmware;
                 Lock.Settings = new LockSettings();
                 Lock.Eeprom = new LockSettings();

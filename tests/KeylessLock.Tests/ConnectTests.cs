@@ -16,8 +16,10 @@ namespace KeylessLock.Tests
             File.Delete(App.ConfigFile);
             using (var app = new App())
             {
+                // A firmware number longer than the version leaves nothing in the version.
+                lock (App.Lock) App.Lock.FirmwareNumber = "100100200";
                 app.Connect();
-                Assert.Equal("1001", app.Text("FirmwarN_edit").TrimEnd('\0'));
+                Assert.Equal("100100200", app.Text("FirmwarN_edit").TrimEnd('\0'));
                 Assert.Equal("0.2.5.0", app.Text("FirmwareV_edit").TrimEnd('\0'));
                 Assert.Equal("1.0.2.0", app.Text("UIFirmwareV_edit").TrimEnd('\0'));
                 Assert.Equal("1000000001", app.Text("MF_UnitID_edit"));

@@ -15,7 +15,7 @@ namespace KeylessLock.Tests
         }
 
         [Fact]
-        public void ComClassFramesRequestsAndDropsRepliesWithABadChecksum()
+        public void ComClassFramesRequestsDropsRepliesWithABadChecksumAndHandsOutCopies()
         {
             new App().Dispose();   // the lock stand-in listens from here on
             var com = new COMClass();
@@ -35,10 +35,19 @@ namespace KeylessLock.Tests
                     string bad = ":01004100" + "1F04D2," + ((sum + 1) % 256).ToString("D3") + "\r";
                     byte[] bytes = Encoding.ASCII.GetBytes(bad + good);
                     lockSide.Write(bytes, 0, bytes.Length);
+                    lockSide.Flush();
+                    char[] taken = null;
+                    string first = App.WaitFor(() => { taken = com.GetPacket(); string p = Packet(taken); return p.StartsWith(":") ? p : null; });
+                    Assert.Equal(":01004100" + "1F04D2," + LockDevice.Checksum(":01004100" + "1F04D2"), first);
+                    Assert.Equal("", Packet(com.GetPacket()).Trim('\0'));
+
+                    // The next packet fills the freed slot; the one taken stays as it was.
+                    bytes = Encoding.ASCII.GetBytes(LockDevice.Frame("01002"));
+                    lockSide.Write(bytes, 0, bytes.Length);
+                    lockSide.Flush();
+                    App.WaitFor(() => com.RXPacket[0].Valid == 1);
+                    Assert.Equal(first, Packet(taken));
                 }
-                string first = App.WaitFor(() => { string p = Packet(com.GetPacket()); return p.StartsWith(":") ? p : null; });
-                Assert.Equal(":01004100" + "1F04D2," + LockDevice.Checksum(":01004100" + "1F04D2"), first);
-                Assert.Equal("", Packet(com.GetPacket()).Trim('\0'));
             }
             finally
             {

@@ -139,11 +139,12 @@ namespace KeylessLock.Tests
                           new[] { "Smith", "Ann", "4711", "User", "31", "01234", "1234", "1", "1" },
                           new[] { "Jones", "Bo", "42", "Admin", "31", "2000", "42", "1", "" },
                           new[] { "Other", "Cy", "7", "User", "200", "65000", "7", "", "1" },
-                          new[] { "Lee", "Di", "8", "", "1", "1", "9999", "1", "" });
+                          new[] { "Lee", "Di", "8", "", "1", "1", "9999", "1", "" },
+                          new[] { "Kim", "Ed", "9", "a", "1", "2", "1", "1", "" });
                 var result = Save(app);
-                Assert.Equal("Finished writing 3 records to lock " + UnitID, result.Message);
+                Assert.Equal("Finished writing 4 records to lock " + UnitID, result.Message);
                 lock (App.Lock)
-                    Assert.Equal(new[] { "000000004711 0 001F04D2 1234", "000000000042 1 001F07D0 0042", "000000000008 0 00010001 9999" },
+                    Assert.Equal(new[] { "000000004711 0 001F04D2 1234", "000000000042 1 001F07D0 0042", "000000000008 0 00010001 9999", "000000000009 1 00010002 0001" },
                                  App.Lock.Users.Select(u => u.ToString()).ToArray());
             }
         }
