@@ -53,7 +53,9 @@ case "$mode" in
         ;;
     test)
         tests=$root/tests/KeylessLock.Tests/bin/Debug/net48
-        export LOCK_PORT=$tmp/lock APP_PORT=/dev/ttyUSB7 XDG_CONFIG_HOME=$tmp/config
+        # Its own home, with the Desktop folder that Mono's file dialogs open in.
+        export LOCK_PORT=$tmp/lock APP_PORT=/dev/ttyUSB7 XDG_CONFIG_HOME=$tmp/config HOME=$tmp/home
+        mkdir -p "$HOME/Desktop"
         mono "$tests/xunit.console.exe" "$tests/KeylessLock.Tests.dll" -parallel none -noappdomain -xml "${TEST_RESULTS:-$root/tests/results.xml}" "$@"
         ;;
 esac
