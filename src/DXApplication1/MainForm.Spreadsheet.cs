@@ -81,8 +81,8 @@ namespace DXApplication1
 
                 for (record = 0 ; record < Records ; record++)
                 {
-                    byte item = 0;
-                    ushort employee = 0;
+                    byte facility = 0;
+                    ushort card = 0;
                     DevExpress.Spreadsheet.SearchOptions options = new DevExpress.Spreadsheet.SearchOptions();
                     options.SearchBy = DevExpress.Spreadsheet.SearchBy.Columns;
                     options.SearchIn = DevExpress.Spreadsheet.SearchIn.Values;
@@ -94,19 +94,19 @@ namespace DXApplication1
                     /// card number in hex. For example, "1F" and "04D2" give facility "31" and card
                     /// "01234". A non-hex character throws and ends the whole merge.
                     /// </summary>
-                    string str_item = new string(new[] { user[record].CardScan[2], user[record].CardScan[3] });
-                    item = byte.Parse(str_item, NumberStyles.HexNumber);
-                    str_item = item.ToString();
+                    string str_facility = new string(new[] { user[record].CardScan[2], user[record].CardScan[3] });
+                    facility = byte.Parse(str_facility, NumberStyles.HexNumber);
+                    str_facility = facility.ToString();
 
-                    string str_employee = new string(new[] { user[record].CardScan[4], user[record].CardScan[5], user[record].CardScan[6], user[record].CardScan[7] });
-                    employee = ushort.Parse(str_employee, NumberStyles.HexNumber);
-                    str_employee = employee.ToString().PadLeft(5, '0');
+                    string str_card = new string(new[] { user[record].CardScan[4], user[record].CardScan[5], user[record].CardScan[6], user[record].CardScan[7] });
+                    card = ushort.Parse(str_card, NumberStyles.HexNumber);
+                    str_card = card.ToString().PadLeft(5, '0');
 
                     /// <summary>
                     /// This is a whole-cell search by columns. Only the last hit in column 5 is
                     /// kept. Row 0 is a header row, so 0 serves as "not found".
                     /// </summary>
-                    var searchResults = worksheet.Search(str_employee, options);
+                    var searchResults = worksheet.Search(str_card, options);
                     foreach (Cell cell in searchResults)
                     {
                         if(cell.ColumnIndex == 5)
@@ -119,7 +119,7 @@ namespace DXApplication1
                     /// A card-number match counts only if the same row also has the same facility
                     /// in column 4. The same card number under another facility becomes a new user.
                     /// </summary>
-                    if((row_match != 0) && (worksheet.Cells[row_match, 4].Value.ToString() != str_item))
+                    if((row_match != 0) && (worksheet.Cells[row_match, 4].Value.ToString() != str_facility))
                     {
                         row_match = 0;
                     }
@@ -176,26 +176,26 @@ namespace DXApplication1
                             worksheet.Cells[new_row, 3].Value = "Admin";
                         }
 
-                        worksheet.Cells[new_row, 4].Value = item.ToString();
+                        worksheet.Cells[new_row, 4].Value = facility.ToString();
 
-                        string LOCK1_str = employee.ToString().PadLeft(5, '0');
-                        worksheet.Cells[new_row, 5].Value = LOCK1_str;
+                        string card_str = card.ToString().PadLeft(5, '0');
+                        worksheet.Cells[new_row, 5].Value = card_str;
 
-                        string PLC1_str = new string(user[record].Pin);
+                        string pin_str = new string(user[record].Pin);
                         // "0000" from the lock means no PIN, and it is stored as an empty cell.
                         // Save_NormalDb pads an empty PIN back to "0000".
-                        if (PLC1_str == "0000")
+                        if (pin_str == "0000")
                         {
-                            PLC1_str = "";
+                            pin_str = "";
                         }
 
-                        if (PLC1_str != "")
+                        if (pin_str != "")
                         {
-                            worksheet.Cells[new_row, 6].Value = PLC1_str.ToString().PadLeft(4, '0');
+                            worksheet.Cells[new_row, 6].Value = pin_str.ToString().PadLeft(4, '0');
                         }
                         else
                         {
-                            worksheet.Cells[new_row, 6].Value = PLC1_str;
+                            worksheet.Cells[new_row, 6].Value = pin_str;
                         }
 
                         if (col_match)
@@ -275,21 +275,21 @@ namespace DXApplication1
 
                 for (record = 0; record < Records; record++)
                 {
-                    byte item = 0;
+                    byte facility = 0;
                     DevExpress.Spreadsheet.SearchOptions options = new DevExpress.Spreadsheet.SearchOptions();
                     options.SearchBy = DevExpress.Spreadsheet.SearchBy.Columns;
                     options.SearchIn = DevExpress.Spreadsheet.SearchIn.Values;
                     options.MatchEntireCellContents = true;
                     int row_match = 0;
 
-                    string str_item = new string(new[] { user[record].CardScan[2], user[record].CardScan[3] });
-                    item = byte.Parse(str_item, NumberStyles.HexNumber);
-                    str_item = item.ToString();
+                    string str_facility = new string(new[] { user[record].CardScan[2], user[record].CardScan[3] });
+                    facility = byte.Parse(str_facility, NumberStyles.HexNumber);
+                    str_facility = facility.ToString();
 
                     /// <summary>
                     /// Matching is by facility alone, and only the last hit in column 4 is kept.
                     /// </summary>
-                    var searchResults = worksheet.Search(str_item, options);
+                    var searchResults = worksheet.Search(str_facility, options);
                     foreach (Cell cell in searchResults)
                     {
                         if (cell.ColumnIndex == 4)
@@ -335,7 +335,7 @@ namespace DXApplication1
 
                         worksheet.Cells[new_row, 2].Value = "";
                         worksheet.Cells[new_row, 3].Value = "Admin";
-                        worksheet.Cells[new_row, 4].Value = item.ToString();
+                        worksheet.Cells[new_row, 4].Value = facility.ToString();
 
                         worksheet.Cells[new_row, 5].Value = "NA";
                         worksheet.Cells[new_row, 6].Value = "";
@@ -397,8 +397,8 @@ namespace DXApplication1
 
                 for (record = 0; record < Records; record++)
                 {
-                    byte item = 0;
-                    ushort employee = 0;
+                    byte facility = 0;
+                    ushort card = 0;
 
                     if (Settings_s.OpenAccessMode == 0)
                     {
@@ -428,30 +428,30 @@ namespace DXApplication1
                     }
                         
 
-                    string item_str = new string(new[] { user[record].CardScan[2], user[record].CardScan[3] });
-                    item = byte.Parse(item_str, NumberStyles.HexNumber);
-                    worksheet.Cells[record + 2, 4].Value = item.ToString();
+                    string facility_str = new string(new[] { user[record].CardScan[2], user[record].CardScan[3] });
+                    facility = byte.Parse(facility_str, NumberStyles.HexNumber);
+                    worksheet.Cells[record + 2, 4].Value = facility.ToString();
 
                     if (Settings_s.OpenAccessMode == 0)
                     {
-                        string LOCK1_str = new string(new[] { user[record].CardScan[4], user[record].CardScan[5], user[record].CardScan[6], user[record].CardScan[7] });
-                        employee = ushort.Parse(LOCK1_str, NumberStyles.HexNumber);
-                        LOCK1_str = employee.ToString().PadLeft(5, '0');
-                        worksheet.Cells[record + 2, 5].Value = LOCK1_str;
+                        string card_str = new string(new[] { user[record].CardScan[4], user[record].CardScan[5], user[record].CardScan[6], user[record].CardScan[7] });
+                        card = ushort.Parse(card_str, NumberStyles.HexNumber);
+                        card_str = card.ToString().PadLeft(5, '0');
+                        worksheet.Cells[record + 2, 5].Value = card_str;
 
-                        string PLC1_str = new string(user[record].Pin);
-                        if (PLC1_str == "0000")
+                        string pin_str = new string(user[record].Pin);
+                        if (pin_str == "0000")
                         {
-                            PLC1_str = "";
+                            pin_str = "";
                         }
 
-                        if (PLC1_str != "")
+                        if (pin_str != "")
                         {
-                            worksheet.Cells[record + 2, 6].Value = PLC1_str.ToString().PadLeft(4, '0');
+                            worksheet.Cells[record + 2, 6].Value = pin_str.ToString().PadLeft(4, '0');
                         }
                         else
                         {
-                            worksheet.Cells[record + 2, 6].Value = PLC1_str;
+                            worksheet.Cells[record + 2, 6].Value = pin_str;
                         }
                     }
                     else
@@ -716,15 +716,15 @@ namespace DXApplication1
 
                         // The employee number is padded to 12 characters. Commas, semicolons and
                         // colons become spaces, so they never reach the record string.
-                        char[] TB_array = worksheet.Cells[record + 2, 2].Value.ToString().PadLeft(12, '0').ToArray();
-                        for (ushort x = 0; x < TB_array.Length; x++)
+                        char[] employee_array = worksheet.Cells[record + 2, 2].Value.ToString().PadLeft(12, '0').ToArray();
+                        for (ushort x = 0; x < employee_array.Length; x++)
                         {
-                            if ((TB_array[x] == ',') || (TB_array[x] == ';') || (TB_array[x] == ':'))
+                            if ((employee_array[x] == ',') || (employee_array[x] == ';') || (employee_array[x] == ':'))
                             {
-                                TB_array[x] = ' ';
+                                employee_array[x] = ' ';
                             }
                         }
-                        string TBnum_str = new string(TB_array);
+                        string employee_str = new string(employee_array);
 
                         // An empty role defaults to "User", and this value is written back into
                         // the sheet.
@@ -734,19 +734,18 @@ namespace DXApplication1
                         }
                         string AdminCell = worksheet.Cells[record + 2, 3].Value.ToString();
 
-                        // Column 4 holds the facility number, even though the variable is named
-                        // PIN_cell. A value above 255 is ignored and leaves the facility at 0.
-                        // Text that is not a number stops the whole save.
-                        string PIN_cell = worksheet.Cells[record + 2, 4].Value.ToString();
-                        if (PIN_cell != "")
+                        // Column 4 holds the facility number. A value above 255 is ignored and
+                        // leaves the facility at 0. Text that is not a number stops the whole save.
+                        string Facility_cell = worksheet.Cells[record + 2, 4].Value.ToString();
+                        if (Facility_cell != "")
                         {
                             try
                             {
-                                if (UInt64.Parse(PIN_cell, NumberStyles.Integer) <= 255)
+                                if (UInt64.Parse(Facility_cell, NumberStyles.Integer) <= 255)
                                 {
                                     try
                                     {
-                                        FacilityVal = UInt32.Parse(PIN_cell, NumberStyles.Integer);
+                                        FacilityVal = UInt32.Parse(Facility_cell, NumberStyles.Integer);
                                         FacilityVal = FacilityVal << 16;
                                     }
                                     catch { }
@@ -828,7 +827,7 @@ namespace DXApplication1
                         // user), 8 hex card digits and 4 PIN digits. For example, "000000004711" +
                         // "0" + "001F04D2" + "0042" makes a 25-character record. A longer employee
                         // number is not cut, so the record grows.
-                        string write_str = TBnum_str + IdentitySet.ToString() + CardNum_str + Pin_cell;
+                        string write_str = employee_str + IdentitySet.ToString() + CardNum_str + Pin_cell;
                         RX_CRCError = 0;
 
                         RX_RecordWrite = 0;
@@ -987,16 +986,16 @@ namespace DXApplication1
                             worksheet.Cells[record + 2, 5].Value = "NA";
                         }
 
-                        string PIN_cell = worksheet.Cells[record + 2, 4].Value.ToString();
-                        if (PIN_cell != "")
+                        string Facility_cell = worksheet.Cells[record + 2, 4].Value.ToString();
+                        if (Facility_cell != "")
                         {
                             try
                             {
-                                if (UInt64.Parse(PIN_cell, NumberStyles.Integer) <= 255)
+                                if (UInt64.Parse(Facility_cell, NumberStyles.Integer) <= 255)
                                 {
                                     try
                                     {
-                                        FacilityVal = UInt16.Parse(PIN_cell, NumberStyles.Integer);
+                                        FacilityVal = UInt16.Parse(Facility_cell, NumberStyles.Integer);
                                     }
                                     catch { }
                                 }
