@@ -8,6 +8,7 @@ using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars;
 using System.Globalization;
 using Communication;
+using Parameters;
 
 namespace DXApplication1
 {
@@ -205,15 +206,13 @@ namespace DXApplication1
                                         BitLoc[3] = RxPacket[6 + i++];
                                         BitLoc[0] = RxPacket[6 + i++];
                                         BitLoc[1] = RxPacket[6 + i++];
-                                        String tempStr = new string((BitLoc));
-                                        DatabaseInfo_s.HowManyRecords = UInt16.Parse(tempStr, System.Globalization.NumberStyles.HexNumber);
+                                        DatabaseInfo_s.HowManyRecords = UInt16.Parse(new String(BitLoc), System.Globalization.NumberStyles.HexNumber);
 
                                         BitLoc[2] = RxPacket[6 + i++];
                                         BitLoc[3] = RxPacket[6 + i++];
                                         BitLoc[0] = RxPacket[6 + i++];
                                         BitLoc[1] = RxPacket[6 + i++];
-                                        tempStr = new string((BitLoc));
-                                        DatabaseInfo_s.ValidRecords = UInt16.Parse(tempStr, System.Globalization.NumberStyles.HexNumber);
+                                        DatabaseInfo_s.ValidRecords = UInt16.Parse(new String(BitLoc), System.Globalization.NumberStyles.HexNumber);
 
                                         // The 32-bit value comes as four byte pairs, lowest first,
                                         // and is reversed pair by pair. For example, "78563412"
@@ -228,8 +227,7 @@ namespace DXApplication1
                                         BitLoc[0] = RxPacket[6 + i + 6];
                                         BitLoc[1] = RxPacket[6 + i + 7];
 
-                                        tempStr = new string((BitLoc));
-                                        DatabaseInfo_s.FirstFormattedLocation = UInt32.Parse(tempStr, System.Globalization.NumberStyles.HexNumber);
+                                        DatabaseInfo_s.FirstFormattedLocation = UInt32.Parse(new String(BitLoc), System.Globalization.NumberStyles.HexNumber);
 
                                         // 2 tells the waiting read that the lock has no more users.
                                         RX_RecordRead = 2;
@@ -283,20 +281,18 @@ namespace DXApplication1
                                     BitLoc[0] = RxPacket[6 + i++];
                                     BitLoc[1] = RxPacket[6 + i++];
 
-                                    String tempStr = new string((BitLoc));
-                                    Settings_s.AutoLockTime = UInt16.Parse(tempStr, System.Globalization.NumberStyles.HexNumber);
+                                    Settings_s.AutoLockTime = UInt16.Parse(new String(BitLoc), System.Globalization.NumberStyles.HexNumber);
 
 
                                     // The version gates read FirmwareV_edit. An About reply must
                                     // have been processed first so the gates see this lock's
                                     // firmware.
-                                    if (FirmwareCompatibility(FirmwareV_edit.Text, "0.2.5.0"))
+                                    if (FirmwareCompatibility(FirmwareV_edit.Text, parameters.COMPATABILITY_0250))
                                     {
                                         d[0] = RxPacket[6 + i++];
                                         d[1] = RxPacket[6 + i++];
 
-                                        String tempStr2 = new string((d));
-                                        Settings_s.OpenAccessMode = Byte.Parse(tempStr2, System.Globalization.NumberStyles.HexNumber);
+                                        Settings_s.OpenAccessMode = Byte.Parse(new String(d), System.Globalization.NumberStyles.HexNumber);
                                     }
                                     else
                                     {
@@ -306,13 +302,12 @@ namespace DXApplication1
                                         i += 2;
                                     }
 
-                                    if (FirmwareCompatibility(FirmwareV_edit.Text, "99.9.9.0"))
+                                    if (FirmwareCompatibility(FirmwareV_edit.Text, parameters.COMPATABILITY_NONE))
                                     {
                                         d[0] = RxPacket[6 + i++];
                                         d[1] = RxPacket[6 + i++];
 
-                                        String tempStr3 = new string((d));
-                                        Settings_s.Unused_2 = Byte.Parse(tempStr3, System.Globalization.NumberStyles.HexNumber);
+                                        Settings_s.Unused_2 = Byte.Parse(new String(d), System.Globalization.NumberStyles.HexNumber);
                                     }
                                     else
                                     {
@@ -324,8 +319,7 @@ namespace DXApplication1
                                     d[0] = RxPacket[6 + i++];
                                     d[1] = RxPacket[6 + i++];
 
-                                    String tempStr7 = new string((d));
-                                    Settings_s.LockMode = Byte.Parse(tempStr7, System.Globalization.NumberStyles.HexNumber);
+                                    Settings_s.LockMode = Byte.Parse(new String(d), System.Globalization.NumberStyles.HexNumber);
 
                                     // Wire codes 2 and 3 are exchanged when stored in
                                     // Settings_s.LockMode. Every other value is kept as sent.
@@ -346,58 +340,51 @@ namespace DXApplication1
 
                                     // This block has no skip branch. Without it, the CRC is read
                                     // directly after the unit ID.
-                                    if (FirmwareCompatibility(FirmwareV_edit.Text, "0.2.4.0"))
+                                    if (FirmwareCompatibility(FirmwareV_edit.Text, parameters.COMPATABILITY_0240))
                                     {
                                         d[0] = RxPacket[6 + i++];
                                         d[1] = RxPacket[6 + i++];
 
-                                        String tempStr6 = new string((d));
-                                        Settings_s.Lock1_Scale = Byte.Parse(tempStr6, System.Globalization.NumberStyles.HexNumber);
+                                        Settings_s.Lock1_Scale = Byte.Parse(new String(d), System.Globalization.NumberStyles.HexNumber);
 
                                         e[2] = RxPacket[6 + i++];
                                         e[3] = RxPacket[6 + i++];
                                         e[0] = RxPacket[6 + i++];
                                         e[1] = RxPacket[6 + i++];
 
-                                        String tempStr3 = new string((e));
-                                        Settings_s.lock1_LockingDelay = UInt16.Parse(tempStr3, System.Globalization.NumberStyles.HexNumber);
+                                        Settings_s.lock1_LockingDelay = UInt16.Parse(new String(e), System.Globalization.NumberStyles.HexNumber);
 
                                         e[2] = RxPacket[6 + i++];
                                         e[3] = RxPacket[6 + i++];
                                         e[0] = RxPacket[6 + i++];
                                         e[1] = RxPacket[6 + i++];
 
-                                        String tempStr4 = new string((e));
-                                        Settings_s.lock1_UnlockingDelay = UInt16.Parse(tempStr4, System.Globalization.NumberStyles.HexNumber);
+                                        Settings_s.lock1_UnlockingDelay = UInt16.Parse(new String(e), System.Globalization.NumberStyles.HexNumber);
 
                                         d[0] = RxPacket[6 + i++];
                                         d[1] = RxPacket[6 + i++];
 
-                                        String tempStr5 = new string((d));
-                                        Settings_s.Lock2_Scale = Byte.Parse(tempStr5, System.Globalization.NumberStyles.HexNumber);
+                                        Settings_s.Lock2_Scale = Byte.Parse(new String(d), System.Globalization.NumberStyles.HexNumber);
 
                                         e[2] = RxPacket[6 + i++];
                                         e[3] = RxPacket[6 + i++];
                                         e[0] = RxPacket[6 + i++];
                                         e[1] = RxPacket[6 + i++];
 
-                                        String tempStr8 = new string((e));
-                                        Settings_s.lock2_LockingDelay = UInt16.Parse(tempStr8, System.Globalization.NumberStyles.HexNumber);
+                                        Settings_s.lock2_LockingDelay = UInt16.Parse(new String(e), System.Globalization.NumberStyles.HexNumber);
 
                                         e[2] = RxPacket[6 + i++];
                                         e[3] = RxPacket[6 + i++];
                                         e[0] = RxPacket[6 + i++];
                                         e[1] = RxPacket[6 + i++];
 
-                                        String tempStr9 = new string((e));
-                                        Settings_s.lock2_UnlockingDelay = UInt16.Parse(tempStr9, System.Globalization.NumberStyles.HexNumber);
+                                        Settings_s.lock2_UnlockingDelay = UInt16.Parse(new String(e), System.Globalization.NumberStyles.HexNumber);
                                     }
 
                                     d[0] = RxPacket[6 + i++];
                                     d[1] = RxPacket[6 + i++];
 
-                                    String tempStr10 = new string((d));
-                                    Settings_s.CRC = Byte.Parse(tempStr10, System.Globalization.NumberStyles.HexNumber);
+                                    Settings_s.CRC = Byte.Parse(new String(d), System.Globalization.NumberStyles.HexNumber);
 
                                     // Every Settings_s field is parsed before FillPrameters runs
                                     // and before RX_Settings reports the read as done.
