@@ -522,17 +522,17 @@ namespace DXApplication1
 
                     Int16 CellNumInt = Convert.ToInt16(new String(CellNum));
                     CellNumInt--;
-                    ws.Cells[CellNumInt, 4].Value = FacilityCode_edit.Text;
-                    ws.Cells[CellNumInt, 5].Value = CardNumber_edit.Text;
+                    ws.Cells[CellNumInt, parameters.SH_FACILITY].Value = FacilityCode_edit.Text;
+                    ws.Cells[CellNumInt, parameters.SH_CARDSCAN].Value = CardNumber_edit.Text;
 
                     // The role is filled in only when the cell holds no text, so a role already
                     // entered is kept.
-                    if (ws.Cells[CellNumInt, 3].Value.TextValue == null)
+                    if (ws.Cells[CellNumInt, parameters.SH_SUPERVISORUSER].Value.TextValue == null)
                     {
                         if (Settings_s.OpenAccessMode == 0)
-                            ws.Cells[CellNumInt, 3].Value = "User";
+                            ws.Cells[CellNumInt, parameters.SH_SUPERVISORUSER].Value = "User";
                         else
-                            ws.Cells[CellNumInt, 3].Value = "Admin";
+                            ws.Cells[CellNumInt, parameters.SH_SUPERVISORUSER].Value = "Admin";
                     }
                 }
                 catch (Exception)
@@ -590,21 +590,21 @@ namespace DXApplication1
             // Leading zeros are dropped, so "000000001234" becomes "1234". An all-zero number
             // gives an empty cell.
             string empNo = new string(User_s.EmployeeNum).TrimStart(new Char[] { '0' });   //Strip off localzeros
-            ws.Cells[Record + 2, 2].Value = empNo;   
+            ws.Cells[Record + parameters.SH_HEADEROFFSET, parameters.SH_EMPLOYEEID].Value = empNo;   
 
             // A Supervisor value other than 0 or 1 leaves the role cell as it was.
             if (User_s.Supervisor == 0)
-                ws.Cells[Record + 2, 3].Value = "User";
+                ws.Cells[Record + parameters.SH_HEADEROFFSET, parameters.SH_SUPERVISORUSER].Value = "User";
             else if (User_s.Supervisor == 1)
-                ws.Cells[Record + 2, 3].Value = "Admin";
+                ws.Cells[Record + parameters.SH_HEADEROFFSET, parameters.SH_SUPERVISORUSER].Value = "Admin";
 
             // CardScan[2..3] is the facility code and [4..7] the card number, both hex.
             // CardScan[0..1] is not used here. The facility code is written unpadded, while the
             // card number is padded to 5 digits.
             tempCode = byte.Parse(new String((new char[] { User_s.CardScan[2], User_s.CardScan[3], '\0' })), System.Globalization.NumberStyles.HexNumber);
             tempNum = ushort.Parse(new String((new char[] { User_s.CardScan[4], User_s.CardScan[5], User_s.CardScan[6], User_s.CardScan[7] })), System.Globalization.NumberStyles.HexNumber);
-            ws.Cells[Record + 2, 4].Value = tempCode.ToString();   //Strip off localzeros
-            ws.Cells[Record + 2, 5].Value = tempNum.ToString().PadLeft(5, '0');
+            ws.Cells[Record + parameters.SH_HEADEROFFSET, parameters.SH_FACILITY].Value = tempCode.ToString();   //Strip off localzeros
+            ws.Cells[Record + parameters.SH_HEADEROFFSET, parameters.SH_CARDSCAN].Value = tempNum.ToString().PadLeft(5, '0');
 
             string tempPin = new String(User_s.Pin);
             // A PIN of "0000" means no PIN and is written as an empty cell.
@@ -612,11 +612,11 @@ namespace DXApplication1
                 tempPin = "";
 
             if (tempPin != "")
-                ws.Cells[Record + 2, 6].Value = tempPin.ToString().PadLeft(4, '0');
+                ws.Cells[Record + parameters.SH_HEADEROFFSET, parameters.SH_PIN].Value = tempPin.ToString().PadLeft(LENGTH_PIN, '0');
             else
-                ws.Cells[Record + 2, 6].Value = tempPin;    //Put in Null String if no code
+                ws.Cells[Record + parameters.SH_HEADEROFFSET, parameters.SH_PIN].Value = tempPin;    //Put in Null String if no code
 
-            ws.Cells[Record + 2, 7].Value = "1";
+            ws.Cells[Record + parameters.SH_HEADEROFFSET, parameters.SH_LOCKUNITID].Value = "1";
 
             return status;
         }

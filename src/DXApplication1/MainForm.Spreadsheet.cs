@@ -16,6 +16,7 @@ using DevExpress.XtraRichEdit;
 using DevExpress.Spreadsheet;
 using DevExpress.Utils.Menu;
 using System.Globalization;
+using Parameters;
 using DevExpress.Office.Utils;
 
 namespace DXApplication1
@@ -43,9 +44,9 @@ namespace DXApplication1
                 // find spreadsheet column of lock
 
                 i = 0;
-                while((col_match == false) && (i < 5000))
+                while((col_match == false) && (i < parameters.EE_MAXLOCKS))
                 {
-                    string str = worksheet.Cells[1, 7 + i].Value.ToString();
+                    string str = worksheet.Cells[parameters.SH_LOCKUNITIDNUM, parameters.SH_LOCKUNITID + i].Value.ToString();
                     if(str == MF_UnitID_edit.Text)
                     {
                         col_match = true;
@@ -65,16 +66,16 @@ namespace DXApplication1
                     // The loop adds one to i after the matching header, so step back once and add
                     // the column 7 base to get the lock's sheet column.
                     i--;
-                    i += 7;
+                    i += parameters.SH_LOCKUNITID;
                 }
                 else
                 {
                     // When there is no match, all 5000 headers have been scanned. The new lock
                     // goes one column past the last non-empty header, so gaps between lock columns
                     // are not reused.
-                    i = (ushort)(new_col + 7);
+                    i = (ushort)(new_col + parameters.SH_LOCKUNITID);
 
-                    worksheet.Cells[1, i].Value = MF_UnitID_edit.Text;
+                    worksheet.Cells[parameters.SH_LOCKUNITIDNUM, i].Value = MF_UnitID_edit.Text;
                     Application.DoEvents();
                 }
 
@@ -109,7 +110,7 @@ namespace DXApplication1
                     var searchResults = worksheet.Search(str_card, options);
                     foreach (Cell cell in searchResults)
                     {
-                        if(cell.ColumnIndex == 5)
+                        if(cell.ColumnIndex == parameters.SH_CARDSCAN)
                         {
                             row_match = cell.RowIndex;
                         }
@@ -119,7 +120,7 @@ namespace DXApplication1
                     /// A card-number match counts only if the same row also has the same facility
                     /// in column 4. The same card number under another facility becomes a new user.
                     /// </summary>
-                    if((row_match != 0) && (worksheet.Cells[row_match, 4].Value.ToString() != str_facility))
+                    if((row_match != 0) && (worksheet.Cells[row_match, parameters.SH_FACILITY].Value.ToString() != str_facility))
                     {
                         row_match = 0;
                     }
@@ -153,9 +154,9 @@ namespace DXApplication1
                             // A row is free when both the employee number and the card number
                             // cells are empty. Rows that hold only a PIN or a role are treated as
                             // free.
-                            if ((worksheet.Cells[j + 2, 2].Value.ToString() == "") && (worksheet.Cells[j + 2, 5].Value.ToString() == ""))
+                            if ((worksheet.Cells[j + parameters.SH_HEADEROFFSET, parameters.SH_EMPLOYEEID].Value.ToString() == "") && (worksheet.Cells[j + parameters.SH_HEADEROFFSET, parameters.SH_CARDSCAN].Value.ToString() == ""))
                             {
-                                new_row = (ushort)(j + 2);
+                                new_row = (ushort)(j + parameters.SH_HEADEROFFSET);
                                 break;
                             }
                         }
@@ -164,22 +165,22 @@ namespace DXApplication1
                         // Leading zeros are dropped, so an all-zero employee number is stored as
                         // an empty cell.
                         employee_num = employee_num.TrimStart(new char[] { '0' });
-                        worksheet.Cells[new_row, 2].Value = employee_num;
+                        worksheet.Cells[new_row, parameters.SH_EMPLOYEEID].Value = employee_num;
 
                         // A Supervisor value other than 0 or 1 leaves the role cell as it was.
                         if (user[record].Supervisor == 0)
                         {
-                            worksheet.Cells[new_row, 3].Value = "User";
+                            worksheet.Cells[new_row, parameters.SH_SUPERVISORUSER].Value = "User";
                         }
                         else if (user[record].Supervisor == 1)
                         {
-                            worksheet.Cells[new_row, 3].Value = "Admin";
+                            worksheet.Cells[new_row, parameters.SH_SUPERVISORUSER].Value = "Admin";
                         }
 
-                        worksheet.Cells[new_row, 4].Value = facility.ToString();
+                        worksheet.Cells[new_row, parameters.SH_FACILITY].Value = facility.ToString();
 
                         string card_str = card.ToString().PadLeft(5, '0');
-                        worksheet.Cells[new_row, 5].Value = card_str;
+                        worksheet.Cells[new_row, parameters.SH_CARDSCAN].Value = card_str;
 
                         string pin_str = new string(user[record].Pin);
                         // "0000" from the lock means no PIN, and it is stored as an empty cell.
@@ -191,11 +192,11 @@ namespace DXApplication1
 
                         if (pin_str != "")
                         {
-                            worksheet.Cells[new_row, 6].Value = pin_str.ToString().PadLeft(4, '0');
+                            worksheet.Cells[new_row, parameters.SH_PIN].Value = pin_str.ToString().PadLeft(LENGTH_PIN, '0');
                         }
                         else
                         {
-                            worksheet.Cells[new_row, 6].Value = pin_str;
+                            worksheet.Cells[new_row, parameters.SH_PIN].Value = pin_str;
                         }
 
                         if (col_match)
@@ -242,9 +243,9 @@ namespace DXApplication1
                 // find spreadsheet column of lock
 
                 i = 0;
-                while ((col_match == false) && (i < 5000))
+                while ((col_match == false) && (i < parameters.EE_MAXLOCKS))
                 {
-                    string str = worksheet.Cells[1, 7 + i].Value.ToString();
+                    string str = worksheet.Cells[parameters.SH_LOCKUNITIDNUM, parameters.SH_LOCKUNITID + i].Value.ToString();
                     if (str == MF_UnitID_edit.Text)
                     {
                         col_match = true;
@@ -262,13 +263,13 @@ namespace DXApplication1
                 if (col_match)
                 {
                     i--;
-                    i += 7;
+                    i += parameters.SH_LOCKUNITID;
                 }
                 else
                 {
-                    i = (ushort)(new_col + 7);
+                    i = (ushort)(new_col + parameters.SH_LOCKUNITID);
 
-                    worksheet.Cells[1, i].Value = MF_UnitID_edit.Text;
+                    worksheet.Cells[parameters.SH_LOCKUNITIDNUM, i].Value = MF_UnitID_edit.Text;
                     Application.DoEvents();
                 }
 
@@ -292,7 +293,7 @@ namespace DXApplication1
                     var searchResults = worksheet.Search(str_facility, options);
                     foreach (Cell cell in searchResults)
                     {
-                        if (cell.ColumnIndex == 4)
+                        if (cell.ColumnIndex == parameters.SH_FACILITY)
                         {
                             row_match = cell.RowIndex;
                         }
@@ -326,19 +327,19 @@ namespace DXApplication1
                         {
                             // Here a free row needs both the employee number (column 2) and the
                             // facility (column 4) to be empty.
-                            if ((worksheet.Cells[j + 2, 2].Value.ToString() == "") && (worksheet.Cells[j + 2, 4].Value.ToString() == ""))
+                            if ((worksheet.Cells[j + parameters.SH_HEADEROFFSET, parameters.SH_EMPLOYEEID].Value.ToString() == "") && (worksheet.Cells[j + parameters.SH_HEADEROFFSET, parameters.SH_FACILITY].Value.ToString() == ""))
                             {
-                                new_row = (ushort)(j + 2);
+                                new_row = (ushort)(j + parameters.SH_HEADEROFFSET);
                                 break;
                             }
                         }
 
-                        worksheet.Cells[new_row, 2].Value = "";
-                        worksheet.Cells[new_row, 3].Value = "Admin";
-                        worksheet.Cells[new_row, 4].Value = facility.ToString();
+                        worksheet.Cells[new_row, parameters.SH_EMPLOYEEID].Value = "";
+                        worksheet.Cells[new_row, parameters.SH_SUPERVISORUSER].Value = "Admin";
+                        worksheet.Cells[new_row, parameters.SH_FACILITY].Value = facility.ToString();
 
-                        worksheet.Cells[new_row, 5].Value = "NA";
-                        worksheet.Cells[new_row, 6].Value = "";
+                        worksheet.Cells[new_row, parameters.SH_CARDSCAN].Value = "NA";
+                        worksheet.Cells[new_row, parameters.SH_PIN].Value = "";
     
                         if (col_match)
                         {
@@ -383,13 +384,13 @@ namespace DXApplication1
             {
                 Worksheet worksheet = Settings_spread.Document.Worksheets[0];
 
-                worksheet.Cells[1, 7].Value = MF_UnitID_edit.Text;
+                worksheet.Cells[parameters.SH_LOCKUNITIDNUM, parameters.SH_LOCKUNITID].Value = MF_UnitID_edit.Text;
 
                 if (Settings_s.OpenAccessMode == 1)
                 {
                     // The "OA" marker in cell (0,4) tells Save_OpenAccessDb that this sheet was
                     // built in open-access mode.
-                    worksheet.Cells[0,4].Value = "OA";
+                    worksheet.Cells[parameters.SH_OA_Y, parameters.SH_OA_X].Value = "OA";
                 }
 
 
@@ -404,40 +405,40 @@ namespace DXApplication1
                     {
                         string employee_num = new string(user[record].EmployeeNum);
                         employee_num = employee_num.TrimStart(new char[] { '0' });
-                        worksheet.Cells[record + 2, 2].Value = employee_num;
+                        worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_EMPLOYEEID].Value = employee_num;
                     }
                     else
                     {
-                        worksheet.Cells[record + 2, 2].Value = "";
+                        worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_EMPLOYEEID].Value = "";
                     }
  
                     if (Settings_s.OpenAccessMode == 0)
                     {
                         if (user[record].Supervisor == 0)
                         {
-                            worksheet.Cells[record + 2, 3].Value = "User";
+                            worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_SUPERVISORUSER].Value = "User";
                         }
                         else if (user[record].Supervisor == 1)
                         {
-                            worksheet.Cells[record + 2, 3].Value = "Admin";
+                            worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_SUPERVISORUSER].Value = "Admin";
                         }
                     }
                     else
                     {
-                        worksheet.Cells[record + 2, 3].Value = "Admin";
+                        worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_SUPERVISORUSER].Value = "Admin";
                     }
                         
 
                     string facility_str = new string(new[] { user[record].CardScan[2], user[record].CardScan[3] });
                     facility = byte.Parse(facility_str, NumberStyles.HexNumber);
-                    worksheet.Cells[record + 2, 4].Value = facility.ToString();
+                    worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_FACILITY].Value = facility.ToString();
 
                     if (Settings_s.OpenAccessMode == 0)
                     {
                         string card_str = new string(new[] { user[record].CardScan[4], user[record].CardScan[5], user[record].CardScan[6], user[record].CardScan[7] });
                         card = ushort.Parse(card_str, NumberStyles.HexNumber);
                         card_str = card.ToString().PadLeft(5, '0');
-                        worksheet.Cells[record + 2, 5].Value = card_str;
+                        worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_CARDSCAN].Value = card_str;
 
                         string pin_str = new string(user[record].Pin);
                         if (pin_str == "0000")
@@ -447,22 +448,22 @@ namespace DXApplication1
 
                         if (pin_str != "")
                         {
-                            worksheet.Cells[record + 2, 6].Value = pin_str.ToString().PadLeft(4, '0');
+                            worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_PIN].Value = pin_str.ToString().PadLeft(LENGTH_PIN, '0');
                         }
                         else
                         {
-                            worksheet.Cells[record + 2, 6].Value = pin_str;
+                            worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_PIN].Value = pin_str;
                         }
                     }
                     else
                     {
-                        worksheet.Cells[record + 2, 5].Value = "NA";
-                        worksheet.Cells[record + 2, 6].Value = "";
+                        worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_CARDSCAN].Value = "NA";
+                        worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_PIN].Value = "";
                     }
 
                     /* none exist, need to create column for newly added lock */
 
-                    worksheet.Cells[record + 2, 7].Value = "1";
+                    worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_LOCKUNITID].Value = "1";
                     Application.DoEvents();
                 }
 
@@ -513,7 +514,7 @@ namespace DXApplication1
             // Waits about 100 ms after waking the power board before the first command, while
             // keeping the UI pumping. Ticks divided by TicksPerMillisecond gives milliseconds.
             long start_time = DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond;
-            while(DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond  - start_time < 100)
+            while(DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond  - start_time < parameters.WAIT_COMWAKEUP)
             {
                 Application.DoEvents();
             }
@@ -525,9 +526,9 @@ namespace DXApplication1
             lock_offset = 0;
             // The lock column is found before anything is sent to the lock. If this lock has no
             // column, the method returns and nothing on the lock is erased.
-            while ((match == false) && (lock_offset < 5000))
+            while ((match == false) && (lock_offset < parameters.EE_MAXLOCKS))
             {
-                if (worksheet.Cells[1, 7 + lock_offset].Value.ToString() == MF_UnitID_edit.Text)
+                if (worksheet.Cells[parameters.SH_LOCKUNITIDNUM, parameters.SH_LOCKUNITID + lock_offset].Value.ToString() == MF_UnitID_edit.Text)
                 {
                     match = true;
                 }
@@ -570,13 +571,13 @@ namespace DXApplication1
                 // Erase is tried up to three times. Each try waits up to 6 s for an erase reply, a
                 // packet CRC result or a CRC error. RX_EraseFormat 1 means erased, 2 means refused
                 // and 0 means no reply.
-                for (temp = 0; ((RX_EraseFormat == 0) && (temp < 3)) ; temp++)
+                for (temp = 0; ((RX_EraseFormat == 0) && (temp < parameters.COM_SENDRETRIES)) ; temp++)
                 {
                     RX_CRCError = 0;
                     Com.EraseDatabase();
 
                     start_time = DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond;
-                    while ((RX_EraseFormat == 0) && (Com.GetPacketCRCResult() == 0) && (RX_CRCError == 0) && (DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond - start_time < 6000))
+                    while ((RX_EraseFormat == 0) && (Com.GetPacketCRCResult() == 0) && (RX_CRCError == 0) && (DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond - start_time < parameters.WAIT_ERASEDATABASE))
                     {
                         Application.DoEvents();
                     }
@@ -669,7 +670,7 @@ namespace DXApplication1
 
             long start_time;
 
-            for (record = 0; record < 2000; record++)
+            for (record = 0; record < parameters.EE_MAXRECORDS; record++)
             {
                 /// <summary>
                 /// The cell that marks a row as present is the PIN (column 6) when LockMode is 0,
@@ -677,14 +678,14 @@ namespace DXApplication1
                 /// </summary>
                 if (Settings_s.LockMode == 0)
                 {
-                    LockBitOffset = 6;
+                    LockBitOffset = parameters.SH_PIN;
                 }
                 else
                 {
-                    LockBitOffset = 4;
+                    LockBitOffset = parameters.SH_FACILITY;
                 }
 
-                if (worksheet.Cells[record + 2, LockBitOffset].Value.ToString() == "")
+                if (worksheet.Cells[record + parameters.SH_HEADEROFFSET, LockBitOffset].Value.ToString() == "")
                 {
                     // Up to 11 rows in a row may be blank. The 12th consecutive blank row ends the
                     // list.
@@ -702,7 +703,7 @@ namespace DXApplication1
                 {
                     EOL_counter = 0;
 
-                    if (worksheet.Cells[record + 2, 7 + LockOffset].Value.ToString() == "1")
+                    if (worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_LOCKUNITID + LockOffset].Value.ToString() == "1")
                     {
                         // add the entry to the database if the bit is set for the lock
 
@@ -716,7 +717,7 @@ namespace DXApplication1
 
                         // The employee number is padded to 12 characters. Commas, semicolons and
                         // colons become spaces, so they never reach the record string.
-                        char[] employee_array = worksheet.Cells[record + 2, 2].Value.ToString().PadLeft(12, '0').ToArray();
+                        char[] employee_array = worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_EMPLOYEEID].Value.ToString().PadLeft(LENGTH_EMPLAYEENUM, '0').ToArray();
                         for (ushort x = 0; x < employee_array.Length; x++)
                         {
                             if ((employee_array[x] == ',') || (employee_array[x] == ';') || (employee_array[x] == ':'))
@@ -728,15 +729,15 @@ namespace DXApplication1
 
                         // An empty role defaults to "User", and this value is written back into
                         // the sheet.
-                        if (worksheet.Cells[record + 2, 3].Value.ToString() == "")
+                        if (worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_SUPERVISORUSER].Value.ToString() == "")
                         {
-                            worksheet.Cells[record + 2, 3].Value = "User";
+                            worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_SUPERVISORUSER].Value = "User";
                         }
-                        string AdminCell = worksheet.Cells[record + 2, 3].Value.ToString();
+                        string AdminCell = worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_SUPERVISORUSER].Value.ToString();
 
                         // Column 4 holds the facility number. A value above 255 is ignored and
                         // leaves the facility at 0. Text that is not a number stops the whole save.
-                        string Facility_cell = worksheet.Cells[record + 2, 4].Value.ToString();
+                        string Facility_cell = worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_FACILITY].Value.ToString();
                         if (Facility_cell != "")
                         {
                             try
@@ -759,7 +760,7 @@ namespace DXApplication1
                             }
                         }
 
-                        string CardNum_cell = worksheet.Cells[record + 2, 5].Value.ToString();
+                        string CardNum_cell = worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_CARDSCAN].Value.ToString();
                         if (CardNum_cell != "")
                         {
                             try
@@ -795,7 +796,7 @@ namespace DXApplication1
 
                         // An empty PIN becomes "0000". Padding happens before the range check, so
                         // a five-digit value fails the 9999 limit.
-                        string Pin_cell = worksheet.Cells[record + 2, 6].Value.ToString().PadLeft(4, '0');
+                        string Pin_cell = worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_PIN].Value.ToString().PadLeft(LENGTH_PIN, '0');
 
                         try
                         {
@@ -841,7 +842,7 @@ namespace DXApplication1
                         // Each record waits up to 500 ms for a write reply, a packet CRC result or
                         // a CRC error. RX_RecordWrite 1 means written, 2 means rejected and 0
                         // means no reply.
-                        while ((RX_RecordWrite == 0) && (Com.GetPacketCRCResult() == 0) && (RX_CRCError == 0) && (DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond - start_time < 500))
+                        while ((RX_RecordWrite == 0) && (Com.GetPacketCRCResult() == 0) && (RX_CRCError == 0) && (DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond - start_time < parameters.WAIT_WRITERECORD))
                         {
                             Application.DoEvents();
                         }
@@ -854,7 +855,7 @@ namespace DXApplication1
                             RX_CRCError = 0;
                             // A record with no reply is tried up to three more times. After that
                             // the save stops with a timeout message.
-                            if (TempRetry < 3)
+                            if (TempRetry < parameters.COM_SENDRETRIES)
                             {
                                 TempRetry++;
                                 RetryCounter++;
@@ -883,7 +884,7 @@ namespace DXApplication1
                             // A rejected record (2) is tried up to three more times. After that,
                             // TempRetry is cleared and the row is skipped with no message, so the
                             // final count can be lower than the number of assigned rows.
-                            if (TempRetry < 3)
+                            if (TempRetry < parameters.COM_SENDRETRIES)
                             {
                                 TempRetry++;
                                 record--;
@@ -944,7 +945,7 @@ namespace DXApplication1
 
             // On a sheet built in open-access mode, every written row is forced to Admin with card
             // "NA", so the sheet stays in the open-access layout.
-            if (worksheet.Cells[0, 4].Value.TextValue =="OA") 
+            if (worksheet.Cells[parameters.SH_OA_Y, parameters.SH_OA_X].Value.TextValue =="OA") 
             {
                 ExcelIsOpenAccess =true;
             }
@@ -954,9 +955,9 @@ namespace DXApplication1
             for (record = 0; record < 256; record++)
             {
 
-                LockBitOffset = 4;
+                LockBitOffset = parameters.SH_FACILITY;
 
-                if (worksheet.Cells[record + 2, LockBitOffset].Value.ToString() == "")
+                if (worksheet.Cells[record + parameters.SH_HEADEROFFSET, LockBitOffset].Value.ToString() == "")
                 {
                     if (EOL_counter > 10)
                     {
@@ -972,7 +973,7 @@ namespace DXApplication1
                 {
                     EOL_counter = 0;
 
-                    if (worksheet.Cells[record + 2, 7 + LockOffset].Value.ToString() == "1")
+                    if (worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_LOCKUNITID + LockOffset].Value.ToString() == "1")
                     {
                         // add the entry to the database if the bit is set for the lock
 
@@ -982,11 +983,11 @@ namespace DXApplication1
 
                         if (ExcelIsOpenAccess)
                         {
-                            worksheet.Cells[record + 2, 3].Value = "Admin";
-                            worksheet.Cells[record + 2, 5].Value = "NA";
+                            worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_SUPERVISORUSER].Value = "Admin";
+                            worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_CARDSCAN].Value = "NA";
                         }
 
-                        string Facility_cell = worksheet.Cells[record + 2, 4].Value.ToString();
+                        string Facility_cell = worksheet.Cells[record + parameters.SH_HEADEROFFSET, parameters.SH_FACILITY].Value.ToString();
                         if (Facility_cell != "")
                         {
                             try
@@ -1019,7 +1020,7 @@ namespace DXApplication1
                         Com.Write_OARecord(FacilityVal, "1");
 
                         start_time = DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond;
-                        while ((RX_RecordWrite == 0) && (Com.GetPacketCRCResult() == 0) && (RX_CRCError == 0) && (DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond - start_time < 500))
+                        while ((RX_RecordWrite == 0) && (Com.GetPacketCRCResult() == 0) && (RX_CRCError == 0) && (DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond - start_time < parameters.WAIT_WRITERECORD))
                         {
                             Application.DoEvents();
                         }
@@ -1030,7 +1031,7 @@ namespace DXApplication1
                                 NoAnswerCounter++;
                             }
                             RX_CRCError = 0;
-                            if (TempRetry < 3)
+                            if (TempRetry < parameters.COM_SENDRETRIES)
                             {
                                 TempRetry++;
                                 RetryCounter++;
@@ -1054,7 +1055,7 @@ namespace DXApplication1
                         {
                             // A rejected record is tried up to three more times and then skipped
                             // with no message.
-                            if (TempRetry < 3)
+                            if (TempRetry < parameters.COM_SENDRETRIES)
                             {
                                 TempRetry++;
                                 record--;

@@ -1,6 +1,7 @@
 using System;
 using System.IO.Ports;
 using Communication;
+using Parameters;
 using DevExpress.Utils;
 using DevExpress.XtraWaitForm;
 
@@ -269,24 +270,24 @@ namespace DXApplication1
                     // Ticks are 100 ns, so dividing by 10000 gives milliseconds: 100 ms is
                     // 1,000,000 ticks. The wait pumps messages instead of sleeping, so the form
                     // stays responsive while the board wakes.
-                    var milliTime = DateTimeOffset.Now.Ticks / 10000;
-                    while (DateTimeOffset.Now.Ticks / 10000 - milliTime < 100)
+                    var milliTime = DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond;
+                    while (DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond - milliTime < parameters.WAIT_COMWAKEUP)
                         System.Windows.Forms.Application.DoEvents();
 
                     // Up to three About requests per port. The worst case before moving on is 100
                     // + 3 × 500 = 1600 ms.
-                    while (timeoutCount < 3 && RX_About == 0)
+                    while (timeoutCount < parameters.COM_SENDRETRIES && RX_About == 0)
                     {
                         // A CRC error left over from an earlier request would end the next wait at
                         // once, so it is cleared before each request.
                         RX_CRCError = 0;
                         Com.Get_About();
 
-                        milliTime = DateTimeOffset.Now.Ticks / 10000;
+                        milliTime = DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond;
                         // The wait ends early on an About reply, a packet CRC result or a CRC
                         // error flag. Otherwise it ends after 500 ms.
                         while ((RX_About == 0) && (Com.GetPacketCRCResult() == 0) && (RX_CRCError == 0) &&
-                               (DateTimeOffset.Now.Ticks / 10000 - milliTime < 500))
+                               (DateTimeOffset.Now.Ticks / TimeSpan.TicksPerMillisecond - milliTime < parameters.WAIT_GETABOUT))
                             System.Windows.Forms.Application.DoEvents();
 
                         // Only a missing About reply counts toward the three attempts.
