@@ -109,12 +109,25 @@ namespace KeylessLock.Tests
             }
         }
 
-        /// <summary>Exits through the Exit button, answering any message box left open.</summary>
+        /// <summary>
+        /// Exits through the Exit button, answering any message box left open. The click waits
+        /// until the UI thread is back in a message loop: Mono raises Idle there but not inside
+        /// Application.DoEvents, and a Close handled inside a handler's DoEvents would leave
+        /// Application.Run waiting.
+        /// </summary>
         public void Dispose()
         {
             foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 new Dialog(box).Answer(DialogResult.OK);
-            if (!ended.IsSet) Click("Exit_btn");
+            if (!ended.IsSet && !Form.IsDisposed)
+            {
+                var idle = new ManualResetEventSlim();
+                EventHandler onIdle = (sender, e) => idle.Set();
+                Ui(() => Application.Idle += onIdle);
+                idle.Wait(TimeSpan.FromSeconds(30));
+                Application.Idle -= onIdle;
+                Click("Exit_btn");
+            }
             ended.Wait(TimeSpan.FromSeconds(30));
         }
     }
