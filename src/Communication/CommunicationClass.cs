@@ -61,7 +61,7 @@ namespace Communication
 
 
             //Create Packet
-            Txbuffer = ("001").ToString() + ((int)Parameters.parameters.Registers.REG_ABOUT).ToString("D");
+            Txbuffer = "001" + ((int)Parameters.parameters.Registers.REG_ABOUT).ToString("D");
 
             TxLen = Txbuffer.Length;
             SendComPort(TxLen, Txbuffer);
@@ -76,7 +76,7 @@ namespace Communication
 
 
             //Create Packet
-            Txbuffer = ("001").ToString() + ((int)Parameters.parameters.Registers.REG_EE_SETTINGS).ToString("D");
+            Txbuffer = "001" + ((int)Parameters.parameters.Registers.REG_EE_SETTINGS).ToString("D");
 
             TxLen = Txbuffer.Length;
             SendComPort(TxLen, Txbuffer);
@@ -90,7 +90,7 @@ namespace Communication
             int TxLen = 0;
 
             //Create Packet
-            Txbuffer = ("000").ToString() + ((int)Parameters.parameters.Registers.REG_EE_SETTINGS).ToString("D")+"0"+settings;
+            Txbuffer = "000" + ((int)Parameters.parameters.Registers.REG_EE_SETTINGS).ToString("D")+"0"+settings;
 
             TxLen = Txbuffer.Length;
             SendComPort(TxLen, Txbuffer);
@@ -103,7 +103,7 @@ namespace Communication
             int TxLen = 0;
 
             //Create Packet
-            Txbuffer = ("0000").ToString() +((int)Parameters.parameters.Registers.REG_TESTING).ToString("D") + "52" + settings;
+            Txbuffer = "0000" +((int)Parameters.parameters.Registers.REG_TESTING).ToString("D") + "52" + settings;
 
             TxLen = Txbuffer.Length;
             SendComPort(TxLen, Txbuffer);
@@ -116,7 +116,7 @@ namespace Communication
             int TxLen = 0;
 
             //Create Packet
-            Txbuffer = ("000").ToString() + ((int)Parameters.parameters.Registers.REG_CAL_LOCK).ToString("D") + l + settings;
+            Txbuffer = "000" + ((int)Parameters.parameters.Registers.REG_CAL_LOCK).ToString("D") + l + settings;
 
             TxLen = Txbuffer.Length;
             SendComPort(TxLen, Txbuffer);
@@ -128,7 +128,7 @@ namespace Communication
             int TxLen = 0;
 
             //Create Packet
-            Txbuffer = ("000").ToString() + ((int)Parameters.parameters.Registers.REG_EE_SETTINGS).ToString("D") +"1";
+            Txbuffer = "000" + ((int)Parameters.parameters.Registers.REG_EE_SETTINGS).ToString("D") +"1";
 
             TxLen = Txbuffer.Length;
             SendComPort(TxLen, Txbuffer);
@@ -142,10 +142,10 @@ namespace Communication
 
             // Record number as four digits, e.g. 7 gives "0007". A ushort above 9999 gives five
             // digits and lengthens the packet by one.
-            string n = record.ToString("D" + 4.ToString());
+            string n = record.ToString("D4");
 
             //Create Packet
-            Txbuffer = ("001").ToString() + ((int)Parameters.parameters.Registers.REG_EE_DATABASE).ToString("D") + "0" + n;
+            Txbuffer = "001" + ((int)Parameters.parameters.Registers.REG_EE_DATABASE).ToString("D") + "0" + n;
 
             TxLen = Txbuffer.Length;
             SendComPort(TxLen, Txbuffer);
@@ -159,10 +159,10 @@ namespace Communication
 
             // Open-access records use three digits, e.g. 7 gives "007". Values above 999 produce
             // four or five digits.
-            string n = record.ToString("D" + 3.ToString());
+            string n = record.ToString("D3");
 
             //Create Packet
-            Txbuffer = ("001").ToString() + ((int)Parameters.parameters.Registers.REG_EE_OPENACCESSDB).ToString("D") + n;
+            Txbuffer = "001" + ((int)Parameters.parameters.Registers.REG_EE_OPENACCESSDB).ToString("D") + n;
 
             TxLen = Txbuffer.Length;
             SendComPort(TxLen, Txbuffer);
@@ -176,10 +176,10 @@ namespace Communication
 
             // Same four-digit numbering as Get_Record. data follows the number unchanged, so its
             // layout must match what the unit expects for a record.
-            string n = record.ToString("D" + 4.ToString());
+            string n = record.ToString("D4");
 
             //Create Packet
-            Txbuffer = ("000").ToString() + ((int)Parameters.parameters.Registers.REG_EE_DATABASE).ToString("D") + n+data;
+            Txbuffer = "000" + ((int)Parameters.parameters.Registers.REG_EE_DATABASE).ToString("D") + n+data;
             
             TxLen = Txbuffer.Length;
             SendComPort(TxLen, Txbuffer);
@@ -192,10 +192,10 @@ namespace Communication
             string Txbuffer;
             int TxLen = 0;
 
-            string n = record.ToString("D" + 3.ToString());
+            string n = record.ToString("D3");
 
             //Create Packet
-            Txbuffer = ("000").ToString() + ((int)Parameters.parameters.Registers.REG_EE_OPENACCESSDB).ToString("D") + n + data;
+            Txbuffer = "000" + ((int)Parameters.parameters.Registers.REG_EE_OPENACCESSDB).ToString("D") + n + data;
 
             TxLen = Txbuffer.Length;
             SendComPort(TxLen, Txbuffer);
@@ -208,7 +208,7 @@ namespace Communication
             int TxLen = 0;
 
             //Create Packet
-            Txbuffer = ("0000").ToString() + ((int)Parameters.parameters.Registers.REG_EE_UNLOCKWRITE).ToString("D") + "83";
+            Txbuffer = "0000" + ((int)Parameters.parameters.Registers.REG_EE_UNLOCKWRITE).ToString("D") + "83";
 
             TxLen = Txbuffer.Length;
             SendComPort(TxLen, Txbuffer);
@@ -267,7 +267,7 @@ namespace Communication
         /****************************************************************************************************/
         public int CloseCommunication()
         {
-            return ((int)(COM.Closecomport()));
+            return (COM.Closecomport());
         }
         /****************************************************************************************************/
         public ushort IsComOpen()
