@@ -306,7 +306,7 @@ namespace COMns
             byte[] RxData = new byte[serialPortCOM.ReadBufferSize + 1];
 
             byte[] serialPortRXbuffer = new byte[serialPortCOM.ReadBufferSize + 1];
-            int TxBufferLen, j;
+            int ClearIndex, j;
             int ProgIndex, BytesIn;
             int PacketIndex = 0;
             int ch;
@@ -359,9 +359,9 @@ namespace COMns
                                     start_rx = 0;
                                     RxPointer = 0;
                                     RxState = RxStateEnum.RX_WAIT_PACKET;
-                                    for (TxBufferLen = 0; TxBufferLen < 28; TxBufferLen++)
+                                    for (ClearIndex = 0; ClearIndex < 28; ClearIndex++)
                                     {
-                                        RxData[TxBufferLen] = 0x00;
+                                        RxData[ClearIndex] = 0x00;
 
                                     }
 
