@@ -50,10 +50,23 @@ namespace KeylessLock.Tests
             var main = typeof(MainForm).Assembly.GetType("DXApplication1.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
             uiWork.Add(() => { try { main.Invoke(null, null); } finally { ended.Set(); } });
             Form = WaitFor(() => Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible && f.IsHandleCreated));
-            // Startup_timer sets the title inside Application.DoEvents; a Close handled inside it
-            // would leave Application.Run waiting, so tests begin once it is done.
+            // Startup_timer sets the title inside Application.DoEvents, so tests begin once it is done.
             WaitFor(() => !Field<System.Windows.Forms.Timer>("Startup_timer").Enabled);
-            Thread.Sleep(200);
+            WaitUntilIdle();
+        }
+
+        /// <summary>
+        /// Waits until the UI thread is back in a message loop, where Mono raises Idle, and so out
+        /// of any handler's Application.DoEvents: a Close handled inside it would leave
+        /// Application.Run waiting.
+        /// </summary>
+        void WaitUntilIdle()
+        {
+            var idle = new ManualResetEventSlim();
+            EventHandler onIdle = (sender, e) => idle.Set();
+            Ui(() => Application.Idle += onIdle);
+            idle.Wait(TimeSpan.FromSeconds(30));
+            Application.Idle -= onIdle;
         }
 
         public T Field<T>(string name)
@@ -110,10 +123,8 @@ namespace KeylessLock.Tests
         }
 
         /// <summary>
-        /// Exits through the Exit button, answering any message box left open. The click waits
-        /// until the UI thread is back in a message loop: Mono raises Idle there but not inside
-        /// Application.DoEvents, and a Close handled inside a handler's DoEvents would leave
-        /// Application.Run waiting.
+        /// Exits through the Exit button once the handlers have returned, answering any message
+        /// box left open.
         /// </summary>
         public void Dispose()
         {
@@ -121,11 +132,7 @@ namespace KeylessLock.Tests
                 new Dialog(box).Answer(DialogResult.OK);
             if (!ended.IsSet && !Form.IsDisposed)
             {
-                var idle = new ManualResetEventSlim();
-                EventHandler onIdle = (sender, e) => idle.Set();
-                Ui(() => Application.Idle += onIdle);
-                idle.Wait(TimeSpan.FromSeconds(30));
-                Application.Idle -= onIdle;
+                WaitUntilIdle();
                 Click("Exit_btn");
             }
             ended.Wait(TimeSpan.FromSeconds(30));
